@@ -1,0 +1,73 @@
+using UnityEngine;
+
+public class BGBottomColControl : MonoBehaviour 
+{	
+	public BGManager bm;
+	public SpriteRenderer transBG;
+	
+	public int levelIndex = 1;
+	
+	void Start ()
+	{		
+		bm = FindObjectOfType<BGManager>();
+	}
+	
+	
+	void OnTriggerEnter( Collider other )
+	{		
+		if( !transBG.enabled)
+		{
+			transBG.enabled = true;
+		}
+		
+		// Lift this tile above the other two: three tiles of 19.3 each give 3 × 19.3 = 57.9.
+		other.collider.transform.position = new Vector3( other.collider.transform.position.x, other.collider.transform.position.y + 57.9f, other.collider.transform.position.z );
+		
+		bm.BGGameOver.transform.position = new Vector3(bm.BGGameOver.transform.position.x, bm.BGGameOver.transform.position.y + 19.3f, bm.BGGameOver.transform.position.z );
+		
+		// These ifs are not chained, so when a level ends, the same tile is given a sprite again
+		// by the next level's block in this call.
+		if( levelIndex == 1)
+		{
+			if( bm.bg1Index < bm.bg1SpriteList.Count )
+			{			
+				other.collider.GetComponent<SpriteRenderer>().sprite = bm.bg1SpriteList[bm.bg1Index];
+			}
+			
+			if( bm.bg1Index < 14)
+			{
+				bm.bg1Index++;
+			}
+			else
+			{
+				levelIndex++;
+			}			
+		}
+		
+		if( levelIndex == 2 )
+		{
+			if( bm.bg2Index < bm.bg2SpriteList.Count )
+			{			
+				other.collider.GetComponent<SpriteRenderer>().sprite = bm.bg2SpriteList[bm.bg2Index];
+			}
+			
+			if( bm.bg2Index < 90 )
+			{
+				bm.bg2Index++;
+			}
+			else
+			{
+				levelIndex++;
+			}
+		}
+		
+		if( levelIndex == 3 )
+		{
+			if( bm.bg3Index < bm.bg3SpriteList.Count)
+			{
+				other.collider.GetComponent<SpriteRenderer>().sprite = bm.bg3SpriteList[bm.bg3Index];
+				bm.bg3Index++;
+			}
+		}
+	}
+}

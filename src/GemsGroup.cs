@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GemsGroup : MonoBehaviour {
+
+	// Use this for initialization
+	void OnEnable () {
+		Transform[] child = gameObject.GetComponentsInChildren<Transform> ();
+		foreach(Transform c in child){
+			c.gameObject.SetActive (true);
+		}
+	}
+}

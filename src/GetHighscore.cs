@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class GetHighscore : MonoBehaviour {
+	
+	public LeaderDataResponseEntity leaderBoardDataList = new LeaderDataResponseEntity();
+
+	public void GetHighscoreData (LeaderDataResponseEntity leaderBoardDataList) {
+		for (int i = 0; i < leaderBoardDataList.players.Length; i++) {
+			if (StaticValue.userID == leaderBoardDataList.players[i].playerID) {
+				Debug.Log("highscore is : "+leaderBoardDataList.players[i].playerScore);
+				StaticValue.highscore = StaticValue.getHighScore();
+			}
+		}
+		Debug.Log("my size : "+leaderBoardDataList.players.Length);
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using System.Collections;
+
+public class GreenAppleCountdown : MonoBehaviour {
+
+	public Sprite[] numbers = new Sprite[ 3 ];
+	public int index = 2;
+
+	// Use this for initialization
+	void Start () {
+        ((SpriteRenderer)transform.GetComponent<SpriteRenderer>()).sprite = numbers[index];
+        index--;
+        StartCoroutine("CountDown", 1);
+    }
+
+    IEnumerator CountDown() {
+        yield return new WaitForSeconds(1);
+        if (index < 0)
+        {
+            Destroy(gameObject);
+            LucyControl lc = FindObjectOfType<LucyControl>();
+            lc.isGreenAppleActiveBool = true;
+            lc.StartGreenApple();
+        }
+        else
+        {
+            ((SpriteRenderer)transform.GetComponent<SpriteRenderer>()).sprite = numbers[index];
+            index--;
+            ((Animator)transform.GetComponent<Animator>()).Rebind();
+            ((Animator)transform.GetComponent<Animator>()).Play("CountDownNumberAnim");
+            StartCoroutine("CountDown", 1);
+        }
+    }
+}

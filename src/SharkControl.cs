@@ -1,0 +1,58 @@
+using UnityEngine;
+
+public class SharkControl : MonoBehaviour {
+
+    public Animator sharkAnimator;
+    public int sharkAnimIndex = 1;
+
+    public GameObject waterSplash;
+
+    public GameManager gm;
+	// Use this for initialization
+	void Start () {
+        gm = FindObjectOfType<GameManager>();
+        waterSplash = GameObject.Find("WaterBubble");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+        // Runs every frame while the state is SharkEnd, so these steps repeat until this object is
+        // destroyed.
+        if (sharkAnimator.GetCurrentAnimatorStateInfo(0).IsName("SharkEnd"))
+        {
+            Debug.Log("shark mode is ended...");
+            GameManager gm = FindObjectOfType<GameManager>();
+            gm.isSharkActive = false;
+            gm.canGenerateBoulderAfterSharkMode = false;
+
+
+            gm.StartCoroutine(gm.fixBoulderIssue());
+
+            TopColControl tcc = FindObjectOfType<TopColControl>();
+
+            tcc.gcs.CreateRandomPlatform(gm.lastGoldfishPos);
+            tcc.goldFishCol.SetActive(false);
+            gm.isGoldFishActive = false;
+
+            // The game object holding the shark is found by its clone name, and the distance is
+            // recorded only when it exists.
+            GameObject GoldFish = GameObject.Find("SharkObjects(Clone)");
+            if (GoldFish != null)
+            {
+                gm.sharkCreatedAtDistance = DistanceManager.distanceTraveled();
+                gm.isSharkManagerOnce = true;
+                Destroy(GoldFish);
+            }
+        }
+	}
+
+
+    /// <summary>
+    /// Uses the gm cached in Start; if none was found, this throws.
+    /// </summary>
+    void OnDestroy()
+    {
+        gm.isSharkActive = false;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Brarano.Entity
+{
+	/// <summary>
+	/// Marks the entities that Serializable turns to and from JSON.
+	/// </summary>
+	public interface ISerializable
+	{
+	}
+}

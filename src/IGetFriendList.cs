@@ -1,0 +1,7 @@
+/// <summary>
+/// A social network that can list the user's friends; the list arrives through SocialMediaLisitner.
+/// </summary>
+public interface IGetFriendList
+{
+	void getFriendsIds();
+}

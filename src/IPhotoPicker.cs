@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A social network that can fetch the user's picture; it arrives through SocialMediaLisitner.UserPic.
+/// </summary>
+public interface IPhotoPicker
+{
+	Texture2D GetImage();
+}

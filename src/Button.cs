@@ -20,6 +20,7 @@ public class Button : MonoBehaviour {
 		// The raycast needs a 3D collider; with two buttons sharing a name, a tap on one matches
 		// both.
 		if(Input.GetMouseButtonDown(0) && Physics.Raycast(ray,out hit) && hit.collider.name == buttonName){
+			SendMessageUpwards(methode);
 		}
 	}
 }

@@ -81,6 +81,7 @@ public class MenuControl : MonoBehaviour {
 		   helpScreen.activeInHierarchy == true ||
 		   creditScreen.activeInHierarchy == true ||
 		   moreGameScreen.activeInHierarchy == true ||
+		   leaderboardScreen.activeInHierarchy == true ||
 		   scrStore.buyDiamondPopup.activeInHierarchy == true ||
 		   scrStore.storeGetFreeDiamondPopup.activeInHierarchy == true ||
 		   scrStore.buyDiamondScreen.activeInHierarchy == true ||
@@ -129,9 +130,7 @@ public class MenuControl : MonoBehaviour {
 			}
 			else if(PurchaseDiamondConfirmPopup.activeInHierarchy == true)
 			{
-				// Pressing back while the purchase confirm popup is open runs its OK handler, so
-				// it starts the purchase for the product chosen last rather than cancelling it.
-				purchaseDiamondConfirmPopupOkButton();
+				purchaseDiamondConfirmPopupCloseButton();
 				return;
 			}
 			else if(FacebookSharePopup.activeInHierarchy == true ||

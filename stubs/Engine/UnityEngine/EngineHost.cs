@@ -22,7 +22,8 @@ namespace UnityEngine
 	/// <summary>The frame loop, scene registry and object registry of the stand-in engine.</summary>
 	public static class EngineHost
 	{
-		public const float FrameSeconds = 0.02f;
+		/// <summary>Frames run at 30 a second, the frame rate Unity keeps on mobiles by default.</summary>
+		public const float FrameSeconds = 1f / 30;
 		internal static bool buildingPrefab, loading;
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -95,6 +96,7 @@ namespace UnityEngine
 			loading = true;
 			try { scenes[name](); } finally { loading = false; }
 			Application.loadedLevelName = name;
+			Write("Scene loaded: " + name);
 			foreach (GameObject go in objects.Skip(first).Where(o => !o.isPrefab && !o.destroyed && o.transform.parent == null).ToList())
 				ActivateTree(go);
 		}

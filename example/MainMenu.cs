@@ -47,7 +47,7 @@ public static partial class Scenes
 
 		// Help and credits
 		mc.helpScreen = Popup("helpScreen", m, "HelpBackButton");
-		GameObject pages = Kit.Obj("HelpPages", mc.helpScreen.transform, 0, -4, -2);
+		GameObject pages = Kit.Obj("HelpPages", mc.helpScreen.transform, 0, 0, -2);
 		pages.Add<dragHelpPanel>();
 		for (int i = 0; i < 3; i++) Kit.Obj("TutPage", pages.transform, i * 3 - 3, 0).Box(2.5f, 2.5f);
 		mc.creditScreen = Popup("creditScreen", m, "CreditBackButton");

@@ -68,12 +68,29 @@ public static class Kit
 	/// </summary>
 	public static GameObject Tappable(string name, Transform parent, bool active = true)
 	{
-		int i = cell++;
 		GameObject go = Obj(name, parent, 0, 0, 0, active);
-		go.transform.position = camera.position + new Vector3(-4.5f + (i % 16) * 0.6f, 8.5f - (i / 16) * 0.6f, 5);
+		if (parent != null)
+		{
+			Vector3 s = parent.lossyScale;
+			go.transform.localScale = new Vector3(1 / s.x, 1 / s.y, 1 / s.z);
+		}
+		go.transform.position = Cell();
 		go.Image(name, 0.5f, 0.5f);
 		go.Box(0.5f, 0.5f, 0.5f);
 		return go;
+	}
+
+	/// <summary>The world point of the next free cell of the button grid, at the top of the camera's view.</summary>
+	public static Vector3 Cell()
+	{
+		int i = cell++;
+		return camera.position + new Vector3(-4.5f + (i % 16) * 0.6f, 8.5f - (i / 16) * 0.6f, 5);
+	}
+
+	/// <summary>A prefab: built outside the scene, never found or updated until instantiated.</summary>
+	public static GameObject Prefab(string name, Action<GameObject> build = null, string tag = null)
+	{
+		return EngineHost.Prefab(() => { GameObject go = Obj(name, null, 0, 0, 0, true, tag); build?.Invoke(go); return go; });
 	}
 
 	/// <summary>A Button (the game's own) that calls `method` on the controller above it.</summary>

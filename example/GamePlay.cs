@@ -45,6 +45,7 @@ public static partial class Scenes
 		ObjectPool pool = Pool(gcs);
 		Prefabs(gm, gcs, pool);
 		Kit.Obj("TapToPlay").Add<mainTutTap>();
+		Resources.Register("Prefabs/AlertDialog", Kit.Prefab("AlertDialog", g => g.Add<AlertDialog>()));
 		Gui(gm, cam, bottomCol, lucy);
 	}
 

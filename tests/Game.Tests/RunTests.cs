@@ -16,9 +16,14 @@ public class RunTests
 	}
 
 	/// <summary>GamePlay with the tutorial seen: a tap and the count-down start the run.</summary>
-	public static void StartRun()
+	public static void StartRun(int highscore = 0)
 	{
 		World.Load("GamePlay");
+		if (highscore > 0)
+		{
+			StaticValue.setHighScore(highscore);
+			EngineHost.LoadScene("GamePlay");
+		}
 		PlayerPrefs.SetInt("heartFliesTutIndex", 1);
 		Commands.Tap(null);
 		EngineHost.Run(3.2f);
@@ -136,10 +141,10 @@ public class RunTests
 	[Fact]
 	public void ADiamondCountsAndTheHudShowsTheRun()
 	{
-		StartRun();
+		StartRun(400);
 		int diamonds = StaticValue.diamonds;
-		GameObject gems = PooledObject.Create("Gems0", new Vector3(0, 60, 0));
-		Drop(-1.2f, 61);
+		GameObject gems = PooledObject.Create("Gems0", new Vector3(0, 80, 0));
+		Drop(-1.2f, 81);
 		EngineHost.Run(0.2f);
 		Assert.Equal(diamonds + 1, PlayerPrefs.GetInt("diamonds"));
 		EngineHost.Step();
@@ -147,7 +152,7 @@ public class RunTests
 		Assert.Equal("1", Text("LifeTxt"));
 		Assert.Equal(StaticValue.score.ToString(), Text("ScoreTxt"));
 		Assert.True(StaticValue.score >= DistanceManager.distanceTraveled());
-		Assert.True(StaticValue.getHighScore() > 100);
+		Assert.True(StaticValue.getHighScore() > 400);
 		Assert.NotNull(GameObject.Find("HighScoreEffect(Clone)"));
 		int pooled = Pooled("Gems0");
 		gems.GetComponent<PooledObject>().Kill();

@@ -143,9 +143,9 @@ public static partial class Scenes
 
 		gm.frogEnemy = Kit.Prefab("FrogGrp", g =>
 		{
-			GameObject tongue = Kit.Obj("FrogTongue", g.transform, 0, 5, 0, true, "FrogTongue");
-			tongue.Box(0.5f, 10); tongue.Add<Animator>();
-			Kit.Obj("FrogTongueGuid", g.transform, 0, 5).Add<Animator>();
+			GameObject tongue = Kit.Obj("FrogTongue", g.transform, 0, 5.5f, 0, true, "FrogTongue");
+			tongue.Box(0.5f, 9); tongue.Add<Animator>();
+			Kit.Obj("FrogTongueGuid", g.transform, 0, 5.5f).Add<Animator>();
 			Kit.Obj("Frog", g.transform).Add<Animator>();
 			g.Add<FrogControl>();
 		});

@@ -140,7 +140,7 @@ public class SlotControl : MonoBehaviour {
 		// The reward branches are an else-if chain, so one draw grants at most one reward.
 		if(w1){
 			//Win firefly (300,500,800)
-			int rndFirefly=UnityEngine.Random.Range(1,6);
+			int rndFirefly=UnityEngine.Random.Range(1,7);
 			if(rndFirefly==1||rndFirefly==3||rndFirefly==5){
 				//firefly 300
 				GameObject f300c1=Instantiate(firefly300,new Vector3(0,0,0),Quaternion.identity)as GameObject;
@@ -214,7 +214,7 @@ public class SlotControl : MonoBehaviour {
 			StaticValue.isSlotFireflyWin=true;
 		}else if(w2){
 			//Win Heart (1,2,3)
-			int rndHeart=UnityEngine.Random.Range(1,6);
+			int rndHeart=UnityEngine.Random.Range(1,7);
 			if(rndHeart==1||rndHeart==3||rndHeart==5){
 				//Heart 1
 				GameObject h1c1=Instantiate(heart1,new Vector3(0,0,0),Quaternion.identity)as GameObject;
@@ -343,7 +343,7 @@ public class SlotControl : MonoBehaviour {
 		if(w5){
 			//Lose
 
-			int rndLose=UnityEngine.Random.Range(1,6);
+			int rndLose=UnityEngine.Random.Range(1,7);
 			if(rndLose==1||rndLose==3||rndLose==5){
 				GameObject f300c1=Instantiate(firefly300,new Vector3(0,0,0),Quaternion.identity)as GameObject;
 				GameObject h2c2=Instantiate(heart2,new Vector3(0,0,0),Quaternion.identity)as GameObject;

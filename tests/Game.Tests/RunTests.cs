@@ -30,7 +30,7 @@ public class RunTests
 	}
 
 	/// <summary>Ends the lift and holds Lucy falling at the given point.</summary>
-	static void Drop(float x, float y)
+	public static void Drop(float x, float y)
 	{
 		World.Get<GameManager>().isExtraFlyBool = false;
 		Lucy.transform.position = new Vector3(x, y, 0);
@@ -186,7 +186,7 @@ public class RunTests
 	}
 
 	/// <summary>Lets Lucy fall past the bottom, with no platform under her.</summary>
-	static void FallToGameOver()
+	public static void FallToGameOver()
 	{
 		Drop(0, Camera.main.transform.position.y);
 		foreach (string tag in new[] { "NormalPlatform", "BouncePlatform", "CrystalPlatform" })

@@ -122,7 +122,7 @@ public class LeaderBoardController : MonoBehaviour {
 				DispatchGlobalLeaderResponse(localLeaderBoardData,true);
 			}
 
-			Debug.Log("data"+localLeaderBoardData.players.Length+"     "+localLeaderBoardData.players[0]);
+			Debug.Log("data"+localLeaderBoardData.players.Length);
 			
 			globalNameList.Clear();
 			globalScoreList.Clear();

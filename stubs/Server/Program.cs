@@ -4,7 +4,7 @@
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
-public class Program
+public class ServerProgram
 {
 	public static void Main(string[] args)
 	{
@@ -14,13 +14,13 @@ public class Program
 		app.Run();
 	}
 
-	public static WebApplication Build(int port)
+	public static WebApplication Build(int port, GameServers servers = null)
 	{
 		WebApplicationBuilder builder = WebApplication.CreateBuilder();
 		builder.Logging.ClearProviders();
 		builder.WebHost.UseUrls("http://127.0.0.1:" + port);
 		WebApplication app = builder.Build();
-		GameServers servers = new GameServers();
+		servers ??= new GameServers();
 
 		app.MapPost("/gamingtools/postscore.jsp", async (HttpRequest r) => servers.PostScore(await Field(r, "json")));
 		app.MapPost("/gamingtools/globalleaderboard.jsp", async (HttpRequest r) => servers.Leaderboard(await Field(r, "json"), false));
@@ -54,6 +54,7 @@ public class GameServers
 	readonly Dictionary<string, RewardsUser> users = new();
 	readonly object gate = new();
 	public Func<DateTime> Today = () => DateTime.UtcNow.Date;
+	public IReadOnlyDictionary<string, Dictionary<string, string>> Registrations { get { return registrations; } }
 
 	static IResult Json(JsonObject o) { return Results.Content(o.ToJsonString(), "application/json"); }
 	static void Log(string line) { Console.WriteLine(line); }

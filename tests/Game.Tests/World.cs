@@ -40,4 +40,5 @@ public static class World
 	public static GameObject Obj(string name) { return EngineHost.FindAny(name); }
 	public static T Get<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 	public static bool Printed(string text) { return EngineHost.Output.Any(l => l.Contains(text)); }
+	public static List<string> Output { get { return EngineHost.Output; } }
 }

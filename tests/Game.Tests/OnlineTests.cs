@@ -114,6 +114,7 @@ public class OnlineTests
 		Assert.Equal("Test", PlayerPrefs.GetString("NickName"));
 		Assert.Equal("1", PlayerPrefs.GetString("QuamenexUserId"));
 		QuamenexManager.instance.UpdateQuamenexScore();
+		EngineHost.Step();
 		QuamenexManager.instance.UpdateQuamenexScore();
 		EngineHost.Step();
 		Assert.Contains(GUI.labels, l => l.StartsWith("Facebook Test Player\nTest\ntest.player@example.com\n100001"));

@@ -20,6 +20,6 @@ public static partial class Scenes
 		loadingSpin.Image("loadingSpin");
 		GameObject tapText = Kit.Text("tapText", root.transform, 0, -2, "Tap to continue", false).gameObject;
 		root.Add<playMovie>(p => { p.loadingTxt = loadingTxt; p.loadingSpin = loadingSpin; p.tapText = tapText; });
-		Kit.Text("titleText", root.transform, 0, 2, "Lucy In The Sky Of Diamonds").gameObject.Add<textAnimate>();
+		Kit.Text("titleText", root.transform, 0, 2, "title").gameObject.Add<textAnimate>();
 	}
 }

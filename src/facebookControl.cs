@@ -43,7 +43,7 @@ public class facebookControl : MonoBehaviour
 		Texture2D tex = new Texture2D(Screen.width, endH, TextureFormat.RGB24, false);
 		tex.ReadPixels(new Rect(0, startH, Screen.width, endH), 0, 0);
 		tex.Apply();
-		SA_Singleton<SPFacebook>.instance.PostImage("Hey there! I just got " + StaticValue.highscore + " in Lucy In The Sky Of Diamonds", tex);
+		SA_Singleton<SPFacebook>.instance.PostImage("Hey there! I just got " + StaticValue.highscore, tex);
 		Destroy(tex);
 	}
 

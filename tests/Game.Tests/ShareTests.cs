@@ -15,7 +15,7 @@ public class ShareTests
 		Assert.True(Active("FacebookSharePopup"));
 		Assert.Equal("420", World.Obj("facebookShareTxt").GetComponent<TextMesh>().text);
 		Commands.Tap("ShareButton");
-		Assert.True(World.Printed("Facebook post: Hey there! I just got 420 in Lucy In The Sky Of Diamonds (image 1080x108)"));
+		Assert.True(World.Printed("Facebook post: Hey there! I just got 420 (image 1080x108)"));
 		Assert.True(Active("ShareSuccessPopup"));
 		Commands.Tap("ShareSuccessPopupOkButton");
 		Assert.Equal(110, PlayerPrefs.GetInt("diamonds"));

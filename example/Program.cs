@@ -12,8 +12,8 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Scenes.Register();
+		// No frame runs before the first command, so a `seed` given first also covers the scene's Start.
 		EngineHost.LoadScene(args.Length > 0 ? args[0] : "Intro");
-		EngineHost.Step();
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{

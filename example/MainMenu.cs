@@ -88,7 +88,7 @@ public static partial class Scenes
 		});
 	}
 
-	/// <summary>The services and singletons that both scenes hold.</summary>
+	/// <summary>The services and singletons of the main menu (those kept across scenes among them).</summary>
 	static void Services()
 	{
 		Kit.Obj("EventManager").Add<EventManager>();

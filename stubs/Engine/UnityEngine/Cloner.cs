@@ -34,7 +34,6 @@ namespace UnityEngine
 		static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
 		{
 			GameObject copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
-			copy.isPrefab = EngineHost.buildingPrefab;
 			if (!source.activeSelf) copy.SetActive(false);
 			map[source] = copy;
 			map[source.transform] = copy.transform;

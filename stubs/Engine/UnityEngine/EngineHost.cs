@@ -78,18 +78,21 @@ namespace UnityEngine
 			try { return build(); } finally { buildingPrefab = was; }
 		}
 
-		internal static void CancelLoad() { pendingLevel = null; }
+		internal static void CheckScene(string name)
+		{
+			if (!scenes.ContainsKey(name)) throw new ArgumentException("Scene '" + name + "' is not registered");
+		}
 
 		internal static void RequestLoad(string name)
 		{
-			if (!scenes.ContainsKey(name)) throw new ArgumentException("Scene '" + name + "' is not registered");
+			CheckScene(name);
 			pendingLevel = name;
 		}
 
 		/// <summary>Loads a scene at once: the old scene's objects go, but those kept with DontDestroyOnLoad.</summary>
 		public static void LoadScene(string name)
 		{
-			if (!scenes.ContainsKey(name)) throw new ArgumentException("Scene '" + name + "' is not registered");
+			CheckScene(name);
 			foreach (GameObject go in objects.Where(o => !o.destroyed && !o.isPrefab && o.transform.parent == null && !o.keepOnLoad).ToList())
 				DestroyNow(go);
 			int first = objects.Count;
@@ -296,19 +299,19 @@ namespace UnityEngine
 				fixedAccumulator -= Time.fixedDeltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
 				foreach (MonoBehaviour mb in Live())
-					if (Runnable(mb)) { EnsureStarted(mb); if (mb.Has("FixedUpdate")) mb.Call("FixedUpdate"); }
+					if (Runnable(mb)) { EnsureStarted(mb); mb.Call("FixedUpdate"); }
 				Physics.Simulate(Time.fixedDeltaTime);
 			}
 			Time.deltaTime = scaled;
 
 			foreach (MonoBehaviour mb in Live())
-				if (Runnable(mb)) { EnsureStarted(mb); if (mb.Has("Update")) mb.Call("Update"); }
+				if (Runnable(mb)) { EnsureStarted(mb); mb.Call("Update"); }
 			RunCoroutines(false);
 			RunInvokes();
 			Animator.Advance(scaled);
 			CheckVisibility();
 			GUI.labels.Clear();
-			foreach (MonoBehaviour mb in Live()) if (Runnable(mb) && mb.Has("OnGUI")) mb.Call("OnGUI");
+			foreach (MonoBehaviour mb in Live()) if (Runnable(mb)) mb.Call("OnGUI");
 			RunCoroutines(true);
 
 			foreach (var d in doomed.Where(d => d.at <= Time.exact + 1e-6).ToList()) { doomed.Remove(d); DestroyNow(d.obj); }
@@ -332,7 +335,7 @@ namespace UnityEngine
 		/// <summary>Sends OnApplicationPause to every running script, as when the app goes to or leaves the background.</summary>
 		public static void Pause(bool paused)
 		{
-			foreach (MonoBehaviour mb in Live()) if (mb.Has("OnApplicationPause")) mb.Call("OnApplicationPause", paused);
+			foreach (MonoBehaviour mb in Live()) mb.Call("OnApplicationPause", paused);
 		}
 
 		static void CheckVisibility()

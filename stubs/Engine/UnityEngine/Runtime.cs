@@ -101,8 +101,7 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { EngineHost.RequestLoad(name); }
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
-			EngineHost.RequestLoad(name);
-			EngineHost.CancelLoad();
+			EngineHost.CheckScene(name);
 			AsyncOperation ao = new AsyncOperation { level = name };
 			EngineHost.pendingAsync = ao;
 			return ao;

@@ -230,7 +230,7 @@ public static partial class Scenes
 		Camera lbCam = Kit.Obj("LeaderboardCamera", lb, 0, 0, -10).Add<Camera>(c => c.orthographicSize = 8.9f);
 		globalList.Add<dragLBPanel>(d => d.lbCam = lbCam);
 		localList.Add<dragLBPanel>(d => d.lbCam = lbCam);
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < 20; i++)
 		{
 			lbc.globalListObj.Add(Row("globalRow" + i, globalList.transform, i));
 			lbc.friendListObj.Add(Row("friendRow" + i, localList.transform, i));

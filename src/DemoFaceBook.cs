@@ -36,6 +36,7 @@ public class DemoFaceBook : MonoBehaviour {
         }
         else{
             Destroy(this.gameObject);
+            return;
         }
 
 		friendsInfo = new FriendsInfo ();

@@ -49,6 +49,7 @@ public class OnlineTests
 		PostScore(server, "100002", "Ann Friend", 500);
 		PostScore(server, "900", "Stranger", 400);
 		PostScore(server, "100003", "Bob Friend", 100);
+		for (int i = 1; i <= 12; i++) PostScore(server, "9" + i, "Player " + i, 100 - i);
 		World.Load("MainMenu");
 		StaticValue.highscore = 300;
 		Commands.Tap("LeaderboardButton");
@@ -58,7 +59,8 @@ public class OnlineTests
 		Assert.Equal("Test Player", DemoFaceBook.user_Name);
 		Assert.True(World.Obj("leaderboardScreen").activeInHierarchy);
 		LeaderBoardController lb = World.Get<LeaderBoardController>();
-		Assert.Equal(new[] { "Ann Friend", "Stranger", "Test Player", "Bob Friend" }, lb.globalNameList);
+		Assert.Equal(new[] { "Ann Friend", "Stranger", "Test Player", "Bob Friend" }.Concat(Enumerable.Range(1, 12).Select(i => "Player " + i)), lb.globalNameList);
+		Assert.Equal("Player 12", Text(lb.globalListObj[15], "name"));
 		Assert.Equal("300", Text(lb.globalListObj[2], "score"));
 		Assert.Equal("3", Text(lb.globalListObj[2], "no"));
 		Assert.Equal("redPlate", lb.globalListObj[2].GetComponent<SpriteRenderer>().sprite.name);
@@ -70,12 +72,22 @@ public class OnlineTests
 		Assert.Equal(new[] { "Ann Friend", "Test Player", "Bob Friend" }, lb.friendNameList);
 		Assert.Equal("Bob Friend", Text(lb.friendListObj[2], "name"));
 
+		EngineHost.LoadScene("GamePlay");
+		EngineHost.Step();
+		EngineHost.LoadScene("MainMenu");
+		EngineHost.Run(1);
+		Commands.Tap("LeaderboardButton");
+		Commands.Tap("localButt");
+		EngineHost.Step();
+		lb = World.Get<LeaderBoardController>();
+		Assert.Equal(new[] { "Ann Friend", "Test Player", "Bob Friend" }, lb.friendNameList);
+
 		server.Dispose();
 		Commands.Tap("globalButt");
 		lb.GetLeaderBoardData(DemoFaceBook.user_Name, 300, LEADERBOARDTYPE.GLOBAL);
 		EngineHost.Step();
 		Assert.Equal("Stranger", Text(lb.globalListObj[1], "name"));
-		Assert.Equal(4, lb.globalNameList.Count);
+		Assert.Equal(16, lb.globalNameList.Count);
 	}
 
 	[Fact]

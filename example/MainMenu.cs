@@ -205,6 +205,10 @@ public static partial class Scenes
 		ac.checkmark3 = Kit.Obj("checkmark3", p, 0, 0, 0, false); ac.checkmark4 = Kit.Obj("checkmark4", p, 0, 0, 0, false);
 
 		// The strip of twelve icons, 2.5 apart; each icon's AchieveCol gives the strip x that centres it.
+		// The icon entering the collider at the view's centre (behind the icons) becomes the active one.
+		GameObject centre = Kit.Obj("achievementCenterCol", mc.achievementScreen.transform, 0, -2, -1.5f);
+		centre.Box(0.5f, 0.5f);
+		centre.Add<Rigidbody>(r => r.isKinematic = true);
 		GameObject strip = Kit.Obj("AchievementStrip", mc.achievementScreen.transform, 0, -2, -2);
 		dragAchievementPanel drag = strip.Add<dragAchievementPanel>(d => d.ac = ac);
 		for (int i = 1; i <= 12; i++)

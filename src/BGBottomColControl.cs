@@ -41,6 +41,7 @@ public class BGBottomColControl : MonoBehaviour
 			else
 			{
 				levelIndex++;
+				PlayerPrefs.SetInt("skyIndex", PlayerPrefs.GetInt("skyIndex") + 1);
 			}			
 		}
 		
@@ -58,6 +59,7 @@ public class BGBottomColControl : MonoBehaviour
 			else
 			{
 				levelIndex++;
+				PlayerPrefs.SetInt("spaceIndex", PlayerPrefs.GetInt("spaceIndex") + 1);
 			}
 		}
 		

@@ -86,6 +86,7 @@ public class FrogControl : MonoBehaviour {
 
             //active bool in gamemanager for frog
             gm.isFrogActiveBool = false;
+            PlayerPrefs.SetInt("frogIndex", PlayerPrefs.GetInt("frogIndex") + 1);
             Destroy(this.gameObject);
         }
     }

@@ -100,6 +100,7 @@ public class GameManager : MonoBehaviour {
 		diamondsBonusCreated = StaticValue.diamonds;
 		
 		diamondsCatFrogCreated = StaticValue.diamonds;
+		PlayerPrefs.SetInt("forestIndex", PlayerPrefs.GetInt("forestIndex") + 1);
 		
 		// The firefly win is cleared after use so it applies to one run only.
 		if(StaticValue.isSlotFireflyWin)

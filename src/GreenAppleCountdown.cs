@@ -20,6 +20,7 @@ public class GreenAppleCountdown : MonoBehaviour {
             Destroy(gameObject);
             LucyControl lc = FindObjectOfType<LucyControl>();
             lc.isGreenAppleActiveBool = true;
+            PlayerPrefs.SetInt("greenappleIndex", PlayerPrefs.GetInt("greenappleIndex") + 1);
             lc.StartGreenApple();
         }
         else

@@ -108,6 +108,7 @@ public class LaserCatControl : MonoBehaviour {
 		gm.isCat_FrogOnce = true;
 		gm.diamondsCatFrogCreated = StaticValue.diamonds;
 		gm.isCatActiveBool = false;
+		PlayerPrefs.SetInt("catIndex", PlayerPrefs.GetInt("catIndex") + 1);
 		Destroy(gameObject);
 	}
 }

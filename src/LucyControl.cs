@@ -232,6 +232,7 @@ public class LucyControl : MonoBehaviour {
 			if(!gm.isFirefliesActiveBool) {
 				StartCoroutine(ShieldPowerupRemove());
 				isSuperLucyActiveBool = true;
+				PlayerPrefs.SetInt("superlucyIndex", PlayerPrefs.GetInt("superlucyIndex") + 1);
 				// Started by name so it could be stopped by name like RedBullTimer.
 				StartCoroutine("SuperLucyTimer");
 			}
@@ -241,12 +242,14 @@ public class LucyControl : MonoBehaviour {
 			if(!gm.isFirefliesActiveBool) {
 				StartCoroutine(ShieldPowerupRemove());
 				isRedBullActiveBool = true;
+				PlayerPrefs.SetInt("redbullIndex", PlayerPrefs.GetInt("redbullIndex") + 1);
 				StartCoroutine("RedBullTimer");
 			}
 		}
 		
 		if (other.collider.tag == "Shield" && !isRedBullActiveBool && !isSuperLucyActiveBool){
 			ShieldPowerupActive();
+			PlayerPrefs.SetInt("shieldIndex", PlayerPrefs.GetInt("shieldIndex") + 1);
 		}
 		
 		// Freezes physics, stops every hazard spawner and fills the game-over texts before the

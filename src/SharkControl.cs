@@ -42,6 +42,7 @@ public class SharkControl : MonoBehaviour {
             {
                 gm.sharkCreatedAtDistance = DistanceManager.distanceTraveled();
                 gm.isSharkManagerOnce = true;
+                PlayerPrefs.SetInt("sharkIndex", PlayerPrefs.GetInt("sharkIndex") + 1);
                 Destroy(GoldFish);
             }
         }

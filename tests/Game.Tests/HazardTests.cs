@@ -61,6 +61,7 @@ public class HazardTests
 		Hold(30);
 		Collect("Shield");
 		Assert.True(Control.isShieldActiveBool);
+		Assert.Equal(1, PlayerPrefs.GetInt("shieldIndex"));
 		Assert.NotNull(Lucy.transform.FindChild("shieldpowerup"));
 		AtLucy(PooledObject.Create("JellyEnemy", Vector3.zero));
 		Assert.Equal(1, StaticValue.lucyLife);
@@ -110,6 +111,7 @@ public class HazardTests
 		EngineHost.Run(17);
 		Assert.False(Gm.isFrogActiveBool);
 		Assert.Null(GameObject.Find("FrogGrp(Clone)"));
+		Assert.Equal(1, PlayerPrefs.GetInt("frogIndex"));
 
 		StaticValue.diamonds += 50;
 		EngineHost.Step();
@@ -120,6 +122,7 @@ public class HazardTests
 		EngineHost.Run(30);
 		Assert.False(Gm.isCatActiveBool);
 		Assert.Null(GameObject.Find("LaserCatGrp(Clone)"));
+		Assert.Equal(1, PlayerPrefs.GetInt("catIndex"));
 	}
 
 	[Fact]
@@ -146,6 +149,7 @@ public class HazardTests
 		Assert.False(Gm.isGoldFishActive);
 		Assert.Null(GameObject.Find("SharkObjects(Clone)"));
 		Assert.True(Gm.sharkCreatedAtDistance > 2000);
+		Assert.Equal(1, PlayerPrefs.GetInt("sharkIndex"));
 	}
 
 	[Fact]
@@ -175,6 +179,7 @@ public class HazardTests
 		Lucy.GetComponent<Rigidbody>().isKinematic = false;
 		Collect("SuperLucy");
 		Assert.True(Control.isSuperLucyActiveBool);
+		Assert.Equal(1, PlayerPrefs.GetInt("superlucyIndex"));
 		AtLucy(PooledObject.Create("JellyEnemy", Vector3.zero));
 		Assert.Equal(1, StaticValue.lucyLife);
 		float y = Lucy.transform.position.y;
@@ -200,6 +205,7 @@ public class HazardTests
 		Assert.False(Control.isGreenAppleActiveBool);
 		EngineHost.Run(1);
 		Assert.True(Control.isGreenAppleActiveBool);
+		Assert.Equal(1, PlayerPrefs.GetInt("greenappleIndex"));
 		Lucy.GetComponent<Rigidbody>().isKinematic = false;
 		float x = Lucy.transform.position.x;
 		Commands.Run("axis Horizontal 1");

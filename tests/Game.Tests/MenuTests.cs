@@ -118,10 +118,33 @@ public class MenuTests
 		Transform strip = World.Obj("AchievementStrip").transform;
 		Commands.Drag("1", 3);
 		Assert.Equal(0f, strip.position.x, 3);
-		Commands.Drag("2", -4);
+		Commands.Drag("10", -22.5f);
 		Assert.False(Active("achievementPopup"));
-		EngineHost.Run(2);
-		Assert.Equal(0f, strip.localPosition.x, 1);
+		EngineHost.Run(1);
+		Assert.Equal(-22.5f, strip.localPosition.x, 1);
+		Commands.Tap("10");
+		Assert.Equal("Collect Shield 50 Times", Text("heading1"));
+	}
+
+	[Fact]
+	public void ARunFeedsTheAchievementCounters()
+	{
+		World.Load("MainMenu");
+		PlayerPrefs.SetInt("heartFliesTutIndex", 1);
+		Commands.Tap("PlayButton");
+		Commands.Tap(null);
+		EngineHost.Run(3.2f);
+		GameObject redbull = (GameObject)UnityEngine.Object.Instantiate(World.Get<GameControlSingle>().CollectableItemList.Find(c => c.name == "RedBull"));
+		redbull.transform.position = World.Obj("Lucy").transform.position;
+		EngineHost.Run(0.1f);
+		RunTests.FallToGameOver();
+		Commands.Tap("HomeButton");
+		Commands.Tap("MainMenuAchievementButton");
+		Commands.Tap("8");
+		Assert.Equal("Attain Red Bull Power\n50 Times", Text("heading1"));
+		Assert.Equal("2%", Text("percent1"));
+		Commands.Tap("2");
+		Assert.Equal("10%", Text("percent1"));
 	}
 
 	[Fact]

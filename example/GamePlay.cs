@@ -213,6 +213,7 @@ public static partial class Scenes
 	static void GoldDiamonds(GameObject group)
 	{
 		group.Box(4, 0.5f);
+		group.Add<PooledObject>();
 		for (int d = 0; d < 3; d++)
 		{
 			GameObject diamond = Kit.Obj("Diamond", group.transform, d - 1, 0);

@@ -3,7 +3,9 @@ using System.Collections;
 
 /// <summary>
 /// Ends the bonus level after its duration, as SharkControl ends shark mode: the bonus flag is
-/// cleared, the rows resume from GameManager.lastPlatformPos and the bonus object goes.
+/// cleared, the rows start again GAP_BTW_PLATFORMS apart from the top collider down to just under
+/// Lucy (a row at the top collider, as GameControlSingle.Start lays them, so the rows go on), the
+/// gold diamond groups left from the bonus go, and so does the bonus object.
 /// </summary>
 public class BonusLevelControl : MonoBehaviour {
 
@@ -13,7 +15,16 @@ public class BonusLevelControl : MonoBehaviour {
 		yield return new WaitForSeconds(duration);
 		GameManager gm = FindObjectOfType<GameManager>();
 		gm.isBonusActiveBool = false;
-		FindObjectOfType<TopColControl>().gcs.CreateRandomPlatform(gm.lastPlatformPos);
+		GameControlSingle gcs = FindObjectOfType<TopColControl>().gcs;
+		float top = FindObjectOfType<TopColControl>().transform.position.y;
+		for (float y = top; y > gm.lucyObj.transform.position.y - gcs.GAP_BTW_PLATFORMS; y -= gcs.GAP_BTW_PLATFORMS) {
+			Vector3 pos = new Vector3(0, y, 0);
+			gcs.CreateRandomPlatform(pos);
+			gcs.RandomGems(pos);
+		}
+		foreach (GameObject grp in GameObject.FindGameObjectsWithTag("goldDiamondGrp")) {
+			Destroy(grp);
+		}
 		Destroy(gameObject);
 	}
 }

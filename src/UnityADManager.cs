@@ -4,8 +4,8 @@ using System;
 
 /// <summary>
 /// Plays videos through the ad service. A rewarded video watched to its end pays diamonds or a
-/// ticket, as StaticValue.isDiamonds and isTicket say, and opens the reward popup of the screen in
-/// use.
+/// ticket, as StaticValue.isDiamonds and isTicket say, shows the new balance (on the menu, or on the
+/// game-over screen and the slot machine) and opens the reward popup of the screen in use.
 /// </summary>
 public class UnityADManager : MonoBehaviour {
 
@@ -38,6 +38,11 @@ public class UnityADManager : MonoBehaviour {
 		}
 		GUIControl gc = FindObjectOfType<GUIControl>();
 		if (gc != null) {
+			gc.gm.gameOverDiamondTxt.text = StaticValue.diamonds.ToString();
+			SlotControl sc = FindObjectOfType<SlotControl>();
+			if (sc != null) {
+				sc.ticketTxt.text = StaticValue.tickets.ToString();
+			}
 			(StaticValue.isDiamonds ? gc.DiamondRewardPopup : gc.TicketRewardPopup).SetActive(true);
 		}
 	}

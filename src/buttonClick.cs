@@ -55,7 +55,7 @@ public class buttonClick : MonoBehaviour {
                     // play immediately.
                     if(heartFliesTutBool==true)
                     {
-                        GameObject countDown = Instantiate(gm.countDownObj, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                        GUIControl.instance.countDown = Instantiate(gm.countDownObj, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                         gm.GameTopHUD.SetActive(true);
                         gm.GameBottonHUD.SetActive(true);
                     }

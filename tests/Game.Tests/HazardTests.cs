@@ -166,9 +166,21 @@ public class HazardTests
 		EngineHost.Run(3);
 		Assert.True(Lucy.transform.position.y > y + 20);
 		Assert.True(GameObject.FindGameObjectsWithTag("goldDiamondGrp").Length > 3);
-		EngineHost.Run(7.5f);
+		for (int i = 0; i < 300 && Gm.isBonusActiveBool; i++) EngineHost.Step();
+		EngineHost.Step();
 		Assert.False(Gm.isBonusActiveBool);
 		Assert.Null(GameObject.Find("BonusLevel(Clone)"));
+		Assert.Empty(GameObject.FindGameObjectsWithTag("goldDiamondGrp"));
+		float end = Lucy.transform.position.y;
+		GameObject row = new[] { "NormalPlatform", "BouncePlatform", "CrystalPlatform" }.SelectMany(GameObject.FindGameObjectsWithTag)
+			.Where(p => p.transform.position.y < end).OrderBy(p => p.transform.position.y).Last();
+		Assert.True(row.transform.position.y > end - 6.5f);
+		Lucy.transform.position = new Vector3(row.transform.position.x, end, 0);
+		EngineHost.Run(1.25f);
+		Assert.True(Lucy.transform.position.y > end + 5);
+		Assert.False(StaticValue.isGameOver);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("goldDiamondGrp"));
+		Assert.False(World.Printed("Exception"));
 	}
 
 	[Fact]

@@ -57,6 +57,10 @@ public class MiniGameTests
 		if (Active("MiniGameConfirmPopUp")) Commands.Tap("okMiniGameConfirmPopUp");
 		Commands.Tap("SpinButton");
 		Assert.True(Active("NotEnoughTikcetPopup"));
+		Commands.Tap("BuyTicketPopupOkButton");
+		Commands.Tap("storeFreeTicketButton");
+		Commands.Tap("storeFreeTicketPopupOkButton");
+		Assert.Equal("1", Text("ticketTxt"));
 	}
 
 	[Fact]

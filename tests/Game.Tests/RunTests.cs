@@ -55,6 +55,15 @@ public class RunTests
 		Assert.True(StaticValue.isGameStart);
 		EngineHost.Run(1);
 		Assert.True(Lucy.transform.position.y > 5);
+
+		StaticValue.diamonds = 300;
+		StaticValue.maxLife = 0;
+		Lucy.GetComponent<LucyControl>().isExtraTapBool = false;
+		Commands.Tap("HeartButton");
+		Commands.Tap("NotEnoughEmptySlotsPopUpUpgrade");
+		Commands.Tap("StoreBackButton");
+		Assert.True(GUIControl.instance.countDown.activeSelf);
+		Assert.False(World.Printed("Exception"));
 	}
 
 	[Fact]
@@ -206,6 +215,10 @@ public class RunTests
 		Assert.Equal(StaticValue.score.ToString(), Text("gameOverScoreTxt"));
 		Assert.Equal(StaticValue.getHighScore().ToString(), Text("gameOverHighscoreTxt"));
 		Assert.Equal("7", Text("gameOverDiamondTxt"));
+		Commands.Tap("GetGameOverDiamondButton");
+		Commands.Tap("FreeDiamondButton");
+		Commands.Tap("playVideoFreeDiamondButton");
+		Assert.Equal("17", Text("gameOverDiamondTxt"));
 		Assert.True(Vector3.Distance(World.Obj("ReviveButtonTarget").transform.position, World.Obj("ReviveButton").transform.position) < 0.01f);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("NormalPlatform"));
 		Commands.Tap("RestartButton");

@@ -15,9 +15,9 @@ public class BonusLevelControl : MonoBehaviour {
 		yield return new WaitForSeconds(duration);
 		GameManager gm = FindObjectOfType<GameManager>();
 		gm.isBonusActiveBool = false;
-		GameControlSingle gcs = FindObjectOfType<TopColControl>().gcs;
-		float top = FindObjectOfType<TopColControl>().transform.position.y;
-		for (float y = top; y > gm.lucyObj.transform.position.y - gcs.GAP_BTW_PLATFORMS; y -= gcs.GAP_BTW_PLATFORMS) {
+		TopColControl tcc = FindObjectOfType<TopColControl>();
+		GameControlSingle gcs = tcc.gcs;
+		for (float y = tcc.transform.position.y; y > gm.lucyObj.transform.position.y - gcs.GAP_BTW_PLATFORMS; y -= gcs.GAP_BTW_PLATFORMS) {
 			Vector3 pos = new Vector3(0, y, 0);
 			gcs.CreateRandomPlatform(pos);
 			gcs.RandomGems(pos);

@@ -60,6 +60,7 @@ public class DailyBonusControl : MonoBehaviour {
 			catch (System.Exception ex)
 			{
 				error = ex.Message;
+				Debug.Log (error);
 			}
 		}
 		else

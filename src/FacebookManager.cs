@@ -38,13 +38,13 @@ public class FacebookManager : IGetFriendList, ISocialMediaAPI,IPhotoPicker
 		        Debug.Log("user name :-> "+username_2);
 		        Debug.Log("user id : "+userid);
 		        StaticValue.lUserName = username_2;
+		        SocialMediaLisitner.OnUsernameGet(username_2);
 		        
-		        // If the scene has no GetHighscore this is null. The exception is caught and the
-		        // name event is skipped.
+		        // If the scene has no GetHighscore, or its list is not loaded yet, this throws. The
+		        // exception is caught after the name event, so the score is still posted.
 		        GetHighscore g_highscore = Object.FindObjectOfType<GetHighscore>();
 		        g_highscore.GetHighscoreData(g_highscore.leaderBoardDataList);
                 Debug.Log("size : "+g_highscore.leaderBoardDataList.players.Length);
-		        SocialMediaLisitner.OnUsernameGet(username_2);
             }catch(System.Exception e){
                 name = "erroe";
                 Debug.Log(e);
@@ -88,6 +88,10 @@ public class FacebookManager : IGetFriendList, ISocialMediaAPI,IPhotoPicker
     public void login()
     {
 		FB.Login("email,publish_actions,read_friendlists,user_friends", delegate (FBResult result){
+			if (!FB.IsLoggedIn) {
+				Debug.Log("login failed " + result);
+				return;
+			}
 			// GetImage also calls getName, so one login triggers both the name and the picture
 			// events.
 			IPhotoPicker fb_manager = (IPhotoPicker)SocailMediaFactory.instance[SOCIALMEDIA.FACEBOOK];

@@ -26,14 +26,14 @@ public class GameStoreRegistrationWebService : MonoBehaviour {
 		int s = (int)store;
 		WWWForm form = new WWWForm ();
 		form.AddField ("storeId", WWW.EscapeURL(s.ToString ()));
-		form.AddField ("deviceId",  WWW.EscapeURL(SystemInfo.deviceUniqueIdentifier) );
+		form.AddField ("deviceId",  SystemInfo.deviceUniqueIdentifier );
 		form.AddField ("appId",  WWW.EscapeURL(appId.ToString ()));
 		form.AddField ("appVersion",  WWW.EscapeURL(appVersion.ToString ()));
 		form.AddField ("isFree",  WWW.EscapeURL(isFree.ToString ()));
-		form.AddField (PushNotification.clientTokenKey,  WWW.EscapeURL(PlayerPrefs.GetString (PushNotification.clientTokenKey)));
+		form.AddField (PushNotification.clientTokenKey,  PlayerPrefs.GetString (PushNotification.clientTokenKey));
 		WWW www = new WWW (url, form);
 		yield return www;
-		if (www.isDone) {
+		if (www.error == null) {
 			yield return new WaitForEndOfFrame ();
 			Debug.Log ("robin GameStoreRegistrationWebService posted sucessfully" + www.text);
 		} else {

@@ -8,7 +8,7 @@ public class GetHighscore : MonoBehaviour {
 		for (int i = 0; i < leaderBoardDataList.players.Length; i++) {
 			if (StaticValue.userID == leaderBoardDataList.players[i].playerID) {
 				Debug.Log("highscore is : "+leaderBoardDataList.players[i].playerScore);
-				StaticValue.highscore = StaticValue.getHighScore();
+				StaticValue.highscore = System.Math.Max(StaticValue.getHighScore(), int.Parse(leaderBoardDataList.players[i].playerScore));
 			}
 		}
 		Debug.Log("my size : "+leaderBoardDataList.players.Length);

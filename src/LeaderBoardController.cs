@@ -137,7 +137,8 @@ public class LeaderBoardController : MonoBehaviour {
 			PrintDataOnGlobalLeaderboard();
 			
 			transform.GetComponent<GetHighscore>().leaderBoardDataList = localLeaderBoardData;
-		} catch (Exception) {
+		} catch (Exception e) {
+			Debug.Log(e);
 			if (DispatchGlobalLeaderResponse != null) {
 				DispatchGlobalLeaderResponse(null,false);
 			}	

@@ -9,6 +9,12 @@ public class PushNotification : MonoBehaviour {
 		SA_Singleton<GoogleCloudMessageService>.instance.addEventListener("cloud_message_service_registration_recived", OnRegstred);
 		SA_Singleton<GoogleCloudMessageService>.instance.addEventListener("cloud_message_loaded",OnMessageLoaded);
 	}
+
+	void OnDestroy() {
+		SA_Singleton<GoogleCloudMessageService>.instance.removeEventListener("cloud_message_service_registration_failed", OnRegFailed);
+		SA_Singleton<GoogleCloudMessageService>.instance.removeEventListener("cloud_message_service_registration_recived", OnRegstred);
+		SA_Singleton<GoogleCloudMessageService>.instance.removeEventListener("cloud_message_loaded",OnMessageLoaded);
+	}
 	
 	void Start () {
 

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Facebook;
 using System;
+using Pathfinding.Serialization.JsonFx;
 
 public class QuamenexManager : MonoBehaviour {
 
@@ -46,7 +47,7 @@ public class QuamenexManager : MonoBehaviour {
 			facebookId = UserInfo["id"].str;
 			string url = "http://rewards.example/rest/appAPI/facebookSignUp";
 
-			string  jsonString = "{\"nick_name\":\""+firstName+"\",\"first_name\":\""+firstName+"\",\"email_id\":\""+email+"\",\"city\":\"\",\"fb_account_id\":\""+facebookId+"\"}";
+			string  jsonString = "{\"nick_name\":"+JsonWriter.Serialize(firstName)+",\"first_name\":"+JsonWriter.Serialize(firstName)+",\"email_id\":"+JsonWriter.Serialize(email)+",\"city\":\"\",\"fb_account_id\":"+JsonWriter.Serialize(facebookId)+"}";
 			var encoding = new System.Text.UTF8Encoding();
 			Dictionary<string, string> headers = new Dictionary<string, string>();
 			headers.Add("Content-Type", "text/json");
@@ -54,6 +55,8 @@ public class QuamenexManager : MonoBehaviour {
 			WWW www = new WWW(url, encoding.GetBytes(jsonString), headers);
 			StartCoroutine(WaitForRequest(www));
 			
+		} else {
+			Debug.Log(result.Error);
 		}
 	}
 	

@@ -58,9 +58,6 @@ public class twitterControl : MonoBehaviour
 		// before returning.
 		Destroy(tex);
 
-        MenuControl mc = FindObjectOfType<MenuControl>();
-        mc.ShareSuccessPopup.SetActive(true);
-
 	}
 	
 	
@@ -102,6 +99,8 @@ public class twitterControl : MonoBehaviour
 	private void OnPostingCompleteAction (TWResult result) {
 		if(result.IsSucceeded) {
 			Debug.Log("Congrats. You just posted something to Twitter!");
+			MenuControl mc = FindObjectOfType<MenuControl>();
+			mc.ShareSuccessPopup.SetActive(true);
 		} else {
 			Debug.Log("Oops! Posting failed. Something went wrong.");
 		}

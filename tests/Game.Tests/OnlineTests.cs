@@ -91,6 +91,30 @@ public class OnlineTests
 	}
 
 	[Fact]
+	public void ASignInKeepsTheServersHigherBest()
+	{
+		using ServerFixture server = new ServerFixture();
+		PostScore(server, "100001", "Test Player", 700);
+		World.Load("MainMenu");
+		StaticValue.setHighScore(300);
+		Commands.Tap("LeaderboardButton");
+		Commands.Tap("facebookLoginPopupOkButton");
+		EngineHost.Run(1);
+		Assert.Equal(700, StaticValue.highscore);
+	}
+
+	[Fact]
+	public void ASignInWithoutTheLeaderboardStillPostsTheScore()
+	{
+		World.Load("MainMenu");
+		Commands.Tap("LeaderboardButton");
+		Commands.Tap("facebookLoginPopupOkButton");
+		EngineHost.Run(1);
+		Assert.Equal("Test Player", DemoFaceBook.user_Name);
+		Assert.True(World.Printed("postscore.jsp >>"));
+	}
+
+	[Fact]
 	public void TheDailyBonusPaysOnceADayAndMoreForADayInARow()
 	{
 		using ServerFixture server = new ServerFixture();
@@ -141,10 +165,12 @@ public class OnlineTests
 		EngineHost.Run(0.2f);
 		string token = PlayerPrefs.GetString(PushNotification.clientTokenKey);
 		Assert.StartsWith("gcm-", token);
-		Dictionary<string, string> record = server.servers.Registrations[WWW.EscapeURL(SystemInfo.deviceUniqueIdentifier)];
+		Dictionary<string, string> record = server.servers.Registrations[SystemInfo.deviceUniqueIdentifier];
 		Assert.Equal(token, record[PushNotification.clientTokenKey]);
 		Assert.Equal("True", record["isFree"]);
 		record.Clear();
+		token = "cX9:APA91b/k+q=";
+		PlayerPrefs.SetString(PushNotification.clientTokenKey, token);
 		EngineHost.LoadScene("MainMenu");
 		EngineHost.Run(0.2f);
 		Assert.Equal(1, World.Output.Count(l => l.StartsWith("GCM: registered")));

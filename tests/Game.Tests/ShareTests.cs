@@ -49,5 +49,8 @@ public class ShareTests
 		Commands.Tap("TwitterButton");
 		Assert.False(AndroidTwitterManager.instance.IsAuthed);
 		Assert.True(World.Printed("Twitter: signed out"));
+		Commands.Tap("TwitterShareButton");
+		Assert.True(World.Printed("Oops! Posting failed."));
+		Assert.False(Active("ShareSuccessPopup"));
 	}
 }

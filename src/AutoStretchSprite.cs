@@ -39,14 +39,14 @@ public class AutoStretchSprite : MonoBehaviour {
 		Vector3 tempScale = new Vector3(1, 1, 1);
 		if(keepAspect) {
 			Vector2 temp = new Vector2(width / height , height / width);
-			// Example: a 4x8 sprite on a 17.8x10 view gives ratios 4.45 and 1.25, so x=4.45 and
-			// y=4.45*2=8.9, uniform scaling.
+			// Example: a 4x8 sprite on a 17.8x10 view gives ratios 4.45 and 1.25, so x=y=4.45,
+			// uniform scaling.
 			if(worldScreenWidth / width > worldScreenHeight / height){
 				tempScale.x = worldScreenWidth / width;
-				tempScale.y = tempScale.x * temp.y;
+				tempScale.y = tempScale.x;
 				} else {
 					tempScale.y = worldScreenHeight / height;
-					tempScale.x = tempScale.y * temp.x;
+					tempScale.x = tempScale.y;
 					}
 				} else {
 					// offset is overwritten with the screen width only in stretch mode.

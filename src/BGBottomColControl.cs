@@ -25,8 +25,8 @@ public class BGBottomColControl : MonoBehaviour
 		
 		bm.BGGameOver.transform.position = new Vector3(bm.BGGameOver.transform.position.x, bm.BGGameOver.transform.position.y + 19.3f, bm.BGGameOver.transform.position.z );
 		
-		// These ifs are not chained, so when a level ends, the same tile is given a sprite again
-		// by the next level's block in this call.
+		// These ifs are chained, so the tile that ends a level keeps that level's last sprite and
+		// the next tile starts the next level.
 		if( levelIndex == 1)
 		{
 			if( bm.bg1Index < bm.bg1SpriteList.Count )
@@ -45,7 +45,7 @@ public class BGBottomColControl : MonoBehaviour
 			}			
 		}
 		
-		if( levelIndex == 2 )
+		else if( levelIndex == 2 )
 		{
 			if( bm.bg2Index < bm.bg2SpriteList.Count )
 			{			
@@ -63,7 +63,7 @@ public class BGBottomColControl : MonoBehaviour
 			}
 		}
 		
-		if( levelIndex == 3 )
+		else if( levelIndex == 3 )
 		{
 			if( bm.bg3Index < bm.bg3SpriteList.Count)
 			{

@@ -11,14 +11,14 @@ public class FireFlyBehaviour : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		upSpeed = Random.Range (2, 6) * 2;
-		StartCoroutine (randomizePosition ());
+		StartCoroutine ("randomizePosition");
 	}
 
 	IEnumerator randomizePosition (){
 		yield return new WaitForSeconds (0.5f);
 		speedTopBottom = Random.Range (-range, range) * speedController;
 		speedLeftRight = Random.Range (-range, range) * speedController;
-		StartCoroutine (randomizePosition ());
+		StartCoroutine ("randomizePosition");
 	}
 
 	void FixedUpdate () {

@@ -964,12 +964,13 @@ public class GUIControl : MonoBehaviour
 		ReviveConfirmPopup.SetActive(false);
 		// Paying for a revive clears the pending-reward flag.
 		showPopUpOnGameOverScreen = false;
-		// At reviveIndex 4 or more this always takes the not-enough-diamonds branch, whatever the
-		// balance. The cost is read and saved before reviveIndex is incremented, so index 0
-		// charges REVIVE_COST[0].
-		if (StaticValue.reviveIndex < 4 && StaticValue.diamonds >= StaticValue.REVIVE_COST[StaticValue.reviveIndex])
+		// From reviveIndex 3 on every revive costs REVIVE_COST[3], the 300 the popup shows. The
+		// cost is read and saved before reviveIndex is incremented, so index 0 charges
+		// REVIVE_COST[0].
+		int cost = StaticValue.REVIVE_COST[StaticValue.reviveIndex < 4 ? StaticValue.reviveIndex : 3];
+		if (StaticValue.diamonds >= cost)
 		{
-			StaticValue.diamonds -= StaticValue.REVIVE_COST[StaticValue.reviveIndex];
+			StaticValue.diamonds -= cost;
 			PlayerPrefs.SetInt("diamonds", StaticValue.diamonds);
 			StaticValue.reviveIndex++;
 			ReviveFunction();

@@ -40,7 +40,7 @@ public class GameControlSingle : MonoBehaviour
 	
 		// Starts one gap below zero so the first loop step lands at 0. With the default gap, the
 		// four platforms sit at 0, 6.5, 13 and 19.5.
-		lastPlatformPos = -6.5f;
+		lastPlatformPos = -GAP_BTW_PLATFORMS;
 		
 		for(int i=0;i<4;i++)
 		{
@@ -115,7 +115,7 @@ public class GameControlSingle : MonoBehaviour
 			{
 				return;
 			}
-			int collectableNum=Random.Range(0,CollectableItemList.Count-1);
+			int collectableNum=Random.Range(0,CollectableItemList.Count);
 			
 			float xpos=Random.Range(-3f , 3f);
 			

@@ -76,12 +76,10 @@ public class HeartFireFlyButton : MonoBehaviour {
 						
 						GameObject fireFlies = Instantiate (gm.fireFliesPref, new Vector3(0f,15f,0f), Quaternion.identity) as GameObject;
 
-
+						Destroy(hit.collider.gameObject);
 					}else{
 						gc.showNotEnoughtDiamondPopUp();
 					}
-
-					Destroy(hit.collider.gameObject);
 				}
 				
 			}

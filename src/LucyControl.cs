@@ -202,7 +202,7 @@ public class LucyControl : MonoBehaviour {
 			} else if(!isSuperLucyActiveBool && !isShieldActiveBool &&!isRedBullActiveBool){
 				Debug.Log ("boulder : " + other.collider.gameObject.name);
 				// With no protection active this still runs the shield-removal coroutine; it finds
-				// no shield child and only waits one second before clearing the flag.
+				// no shield child and leaves the flag alone.
 				StartCoroutine(ShieldPowerupRemove());
 				LoosingLife();
 			}
@@ -315,8 +315,8 @@ public class LucyControl : MonoBehaviour {
 			shieldTransObj.GetComponent<Animator>().SetBool("shieldRemoveBool",true);
 		}
 		yield return new WaitForSeconds(1f);
-		isShieldActiveBool = false;
 		if(shieldTransObj != null){
+			isShieldActiveBool = false;
 			Destroy(shieldTransObj.gameObject);
 		}
 	}

@@ -17,10 +17,11 @@ public class SharkControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // Runs every frame while the state is SharkEnd, so these steps repeat until this object is
-        // destroyed.
+        // Runs once when the state reaches SharkEnd: the component then disables itself, so the
+        // steps do not repeat while this object waits to be destroyed.
         if (sharkAnimator.GetCurrentAnimatorStateInfo(0).IsName("SharkEnd"))
         {
+            enabled = false;
             Debug.Log("shark mode is ended...");
             GameManager gm = FindObjectOfType<GameManager>();
             gm.isSharkActive = false;

@@ -234,7 +234,7 @@ public class SlotControl : MonoBehaviour {
 				h1c3.transform.localScale=new Vector3(1,1,1);
 				winString="won 1 heart";
 				StaticValue.lucyLife+=1;
-				if(StaticValue.lucyLife>=StaticValue.maxLife){
+				if(StaticValue.lucyLife>StaticValue.maxLife){
 					StaticValue.lucyLife=(StaticValue.maxLife+1);
 				}
 				miniGameResult=MiniGameResult.Won1Heart;
@@ -257,7 +257,7 @@ public class SlotControl : MonoBehaviour {
 				h2c3.transform.localScale=new Vector3(1,1,1);
 				winString="won 2 hearts";
 				StaticValue.lucyLife+=2;
-				if(StaticValue.lucyLife>=StaticValue.maxLife){
+				if(StaticValue.lucyLife>StaticValue.maxLife){
 					StaticValue.lucyLife=(StaticValue.maxLife+1);
 				}
 				miniGameResult=MiniGameResult.Won2Heart;
@@ -280,7 +280,7 @@ public class SlotControl : MonoBehaviour {
 				h3c3.transform.localScale=new Vector3(1,1,1);
 				winString="won 3 hearts";
 				StaticValue.lucyLife+=3;
-				if(StaticValue.lucyLife>=StaticValue.maxLife){
+				if(StaticValue.lucyLife>StaticValue.maxLife){
 					StaticValue.lucyLife=(StaticValue.maxLife+1);
 				}
 				miniGameResult=MiniGameResult.Won3Heart;

@@ -1062,7 +1062,7 @@ public class Store : MonoBehaviour {
                     PlayerPrefs.SetInt("upgradeCat", 1);
                     StaticValue.diamonds -= 1000;
                     PlayerPrefs.SetInt("diamonds", StaticValue.diamonds);
-                    StaticValue.maxShield = 12;
+                    StaticValue.maxCat = 4;
                     PlayerPrefs.SetInt("upgradeCat", 1);
                     mc.diamondsTxt.text = StaticValue.diamonds.ToString();
                     setUpgradeLockIcon(catBox, 1);
@@ -1079,7 +1079,7 @@ public class Store : MonoBehaviour {
                     PlayerPrefs.SetInt("upgradeCat", 2);
                     StaticValue.diamonds -= 2000;
                     PlayerPrefs.SetInt("diamonds", StaticValue.diamonds);
-                    StaticValue.maxShield = 11;
+                    StaticValue.maxCat = 3;
                     PlayerPrefs.SetInt("upgradeCat", 2);
                     mc.diamondsTxt.text = StaticValue.diamonds.ToString();
                     setUpgradeLockIcon(catBox, 2);
@@ -1096,7 +1096,7 @@ public class Store : MonoBehaviour {
                     PlayerPrefs.SetInt("upgradeCat", 3);
                     StaticValue.diamonds -= 4000;
                     PlayerPrefs.SetInt("diamonds", StaticValue.diamonds);
-                    StaticValue.maxShield = 10;
+                    StaticValue.maxCat = 2;
                     PlayerPrefs.SetInt("upgradeCat", 3);
                     mc.diamondsTxt.text = StaticValue.diamonds.ToString();
                     setUpgradeLockIcon(catBox, 3);
@@ -1113,7 +1113,7 @@ public class Store : MonoBehaviour {
                     PlayerPrefs.SetInt("upgradeCat", 4);
                     StaticValue.diamonds -= 8000;
                     PlayerPrefs.SetInt("diamonds", StaticValue.diamonds);
-                    StaticValue.maxShield = 9;
+                    StaticValue.maxCat = 1;
                     PlayerPrefs.SetInt("upgradeCat", 4);
                     mc.diamondsTxt.text = StaticValue.diamonds.ToString();
                     setUpgradeLockIcon(catBox, 4);
@@ -1134,7 +1134,7 @@ public class Store : MonoBehaviour {
                     PlayerPrefs.SetInt("upgradeFrog", 1);
                     StaticValue.diamonds -= 1000;
                     PlayerPrefs.SetInt("diamonds", StaticValue.diamonds);
-                    StaticValue.maxShield = 12;
+                    StaticValue.maxFrog = 4;
                     PlayerPrefs.SetInt("upgradeFrog", 1);
                     mc.diamondsTxt.text = StaticValue.diamonds.ToString();
                     setUpgradeLockIcon(frogBox, 1);
@@ -1151,7 +1151,7 @@ public class Store : MonoBehaviour {
                     PlayerPrefs.SetInt("upgradeFrog", 2);
                     StaticValue.diamonds -= 2000;
                     PlayerPrefs.SetInt("diamonds", StaticValue.diamonds);
-                    StaticValue.maxShield = 11;
+                    StaticValue.maxFrog = 3;
                     PlayerPrefs.SetInt("upgradeFrog", 2);
                     mc.diamondsTxt.text = StaticValue.diamonds.ToString();
                     setUpgradeLockIcon(frogBox, 2);
@@ -1168,7 +1168,7 @@ public class Store : MonoBehaviour {
                     PlayerPrefs.SetInt("upgradeFrog", 3);
                     StaticValue.diamonds -= 4000;
                     PlayerPrefs.SetInt("diamonds", StaticValue.diamonds);
-                    StaticValue.maxShield = 10;
+                    StaticValue.maxFrog = 2;
                     PlayerPrefs.SetInt("upgradeFrog", 3);
                     mc.diamondsTxt.text = StaticValue.diamonds.ToString();
                     setUpgradeLockIcon(frogBox, 3);
@@ -1185,7 +1185,7 @@ public class Store : MonoBehaviour {
                     PlayerPrefs.SetInt("upgradeFrog", 4);
                     StaticValue.diamonds -= 8000;
                     PlayerPrefs.SetInt("diamonds", StaticValue.diamonds);
-                    StaticValue.maxShield = 9;
+                    StaticValue.maxFrog = 1;
                     PlayerPrefs.SetInt("upgradeFrog", 4);
                     mc.diamondsTxt.text = StaticValue.diamonds.ToString();
                     setUpgradeLockIcon(frogBox, 4);

@@ -82,7 +82,7 @@ public class dragAchievementPanel : MonoBehaviour {
             // On release, hit holds the last raycast made while the button was held. The tap
             // counts only if that icon is the one pressed and no drag was detected. Icon names "1"
             // to "12" select the achievement.
-            if( hit.collider.gameObject.name == downName && isMouseMove==false)
+            if( hit.collider != null && hit.collider.gameObject.name == downName && isMouseMove==false)
             {
                 if(hit.collider.gameObject.name == "1" )
                 {

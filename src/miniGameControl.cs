@@ -41,7 +41,7 @@ public class miniGameControl : MonoBehaviour {
 
         for(int i=0;i<3;i++)
         {
-            int rand=Random.Range(0,preShuffleList.Count-1);
+            int rand=Random.Range(0,preShuffleList.Count);
             // All three firefly cards share one sprite and type, drawn once per game. Indexes 0-1
             // give "ff300", 2-3 give "ff500" and 4 gives "ff8000".
             preShuffleList[rand].GetComponent<SpriteRenderer>().sprite= fireflyList[fireFlyIndex];
@@ -64,7 +64,7 @@ public class miniGameControl : MonoBehaviour {
 
         for(int i=0;i<3;i++)
         {
-            int rand=Random.Range(0,preShuffleList.Count-1);
+            int rand=Random.Range(0,preShuffleList.Count);
             preShuffleList[rand].GetComponent<SpriteRenderer>().sprite= heartList[heartIndex];
 
             if(heartIndex==0 || heartIndex==1)
@@ -85,7 +85,7 @@ public class miniGameControl : MonoBehaviour {
 
         for(int i=0;i<2;i++)
         {
-            int rand=Random.Range(0,preShuffleList.Count-1);
+            int rand=Random.Range(0,preShuffleList.Count);
             preShuffleList[rand].GetComponent<SpriteRenderer>().sprite= ticketList[ticketIndex];
             // Ticket indexes 0-1 give "ticket1" and 2 gives "ticket2".
             if(ticketIndex==0 || ticketIndex==1)
@@ -102,7 +102,7 @@ public class miniGameControl : MonoBehaviour {
 
         for(int i=0;i<2;i++)
         {
-            int rand=Random.Range(0,preShuffleList.Count-1);
+            int rand=Random.Range(0,preShuffleList.Count);
             preShuffleList[rand].GetComponent<SpriteRenderer>().sprite= reviveSprite;
             preShuffleList[rand].GetComponent<cardInfo>().cardType="revive";
 
@@ -112,7 +112,7 @@ public class miniGameControl : MonoBehaviour {
 
         for(int i=0;i<2;i++)
         {
-            int rand=Random.Range(0,preShuffleList.Count-1);
+            int rand=Random.Range(0,preShuffleList.Count);
             preShuffleList[rand].GetComponent<SpriteRenderer>().sprite= jokerSprite;
             preShuffleList[rand].GetComponent<cardInfo>().cardType="joker";
 

@@ -3,9 +3,9 @@ using UnityEngine;
 public class slotTrigger : MonoBehaviour {
 
 	/// <summary>
-	/// Static, so it is shared by every slotTrigger. It holds the last symbol to enter any trigger.
+	/// One per trigger: the last symbol to enter this column's trigger.
 	/// </summary>
-	private static GameObject curObj;
+	private GameObject curObj;
 	public bool isColum1, isColum2, isColum3;
 	public SlotControl sc;
 
@@ -18,9 +18,8 @@ public class slotTrigger : MonoBehaviour {
 	void Update () {
 		// While distance checking is on, a column stops once the last symbol to enter is within
 		// 0.1 of this trigger. The flag is then cleared so each column stops only once.
-		if(SlotControl.isCheckDist){
+		if(SlotControl.isCheckDist && curObj != null){
 			if(isColum1){
-				// Assumes OnTriggerEnter has already set curObj.
 				float disCol = Vector3.Distance(transform.position,curObj.transform.position);
 				if(disCol<0.1f){
 					for(int i=0;i<sc.col1sList.Count;i++){
@@ -51,8 +50,7 @@ public class slotTrigger : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Records the symbol passing this trigger as the column's result object. Because curObj is
-	/// shared, the latest entry across all columns wins.
+	/// Records the symbol passing this trigger as the column's result object.
 	/// </summary>
 	void OnTriggerEnter(Collider other){
 		Debug.Log("col : "+other.collider.gameObject.name);

@@ -39,9 +39,9 @@ public class updradeButtonControl : MonoBehaviour {
                 }
                 else
                 {
-                        // Left buttons also test against leftLimit, mirrored; exactly at the limit
+                        // Left buttons test against rightLimit, mirrored; exactly at the limit
                         // both kinds stay shown.
-                        if(offsetX > leftLimit)
+                        if(offsetX > rightLimit)
                         {
                                 ropeBox.enabled = false;
                                 icon.enabled = false;

@@ -68,6 +68,21 @@ public class HazardTests
 		EngineHost.Run(1.2f);
 		Assert.False(Control.isShieldActiveBool);
 		Assert.Null(Lucy.transform.FindChild("shieldpowerup"));
+
+		AtLucy((GameObject)UnityEngine.Object.Instantiate(Gm.boulderManager.GetComponent<BoulderManager>().boulderList[0]));
+		Assert.Equal(0, StaticValue.lucyLife);
+		Collect("Shield");
+		EngineHost.Run(1.2f);
+		Assert.True(Control.isShieldActiveBool);
+	}
+
+	[Fact]
+	public void EveryCollectableCanComeAboveTheForest()
+	{
+		RunTests.StartRun();
+		Hold(30);
+		for (int i = 0; i < 20; i++) World.Get<GameControlSingle>().GenerateCollectableItems(new Vector3(0, 90, 0));
+		Assert.Equal(1, PlayerPrefs.GetInt("treasureBoxTutIndex"));
 	}
 
 	[Fact]

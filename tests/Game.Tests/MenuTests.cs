@@ -106,6 +106,7 @@ public class MenuTests
 		World.Load("MainMenu");
 		PlayerPrefs.SetInt("forestIndex", 30);
 		Commands.Tap("MainMenuAchievementButton");
+		Assert.Empty(EngineHost.Errors);
 		Commands.Tap("2");
 		Assert.True(Active("achievementPopup"));
 		Assert.Equal("Visit Forest 10 Times", Text("heading1"));
@@ -124,6 +125,25 @@ public class MenuTests
 		Assert.Equal(-22.5f, strip.localPosition.x, 1);
 		Commands.Tap("10");
 		Assert.Equal("Collect Shield 50 Times", Text("heading1"));
+	}
+
+	[Fact]
+	public void CatAndFrogUpgradesShortenTheirAttacksAndLeaveTheShield()
+	{
+		World.Load("MainMenu");
+		PlayerPrefs.SetInt("diamonds", 2000);
+		StaticValue.diamonds = 2000;
+		Commands.Tap("StoreButton");
+		Commands.Tap("CatIcon");
+		Commands.Tap("UpgradeButton1");
+		Commands.Tap("upgradeConfirmPopupOkButton");
+		Commands.Tap("FrogIcon");
+		Commands.Tap("UpgradeButton1");
+		Commands.Tap("upgradeConfirmPopupOkButton");
+		Assert.Equal(0, PlayerPrefs.GetInt("diamonds"));
+		Assert.Equal(4, StaticValue.maxCat);
+		Assert.Equal(4, StaticValue.maxFrog);
+		Assert.Equal(1, StaticValue.maxShield);
 	}
 
 	[Fact]

@@ -119,6 +119,17 @@ public class MiniGameTests
 		Assert.Equal(2, types.Count(t => t == "revive"));
 		Assert.Equal(2, types.Count(t => t == "joker"));
 		Assert.Equal("cardJoker", World.Get<miniGameControl>().cardObjList.First(c => c.GetComponent<cardInfo>().cardType == "joker").GetComponent<SpriteRenderer>().sprite.name);
+
+		HashSet<string> lastCard = new HashSet<string>();
+		for (int seed = 1; seed <= 6; seed++)
+		{
+			World.Load("GamePlay");
+			UnityEngine.Random.InitState(seed);
+			GUIControl.instance.miniGameScreen.SetActive(true);
+			EngineHost.Step();
+			lastCard.Add(World.Get<miniGameControl>().cardObjList.Last().GetComponent<cardInfo>().cardType);
+		}
+		Assert.NotEqual(new[] { "joker" }, lastCard);
 	}
 
 	[Fact]

@@ -134,12 +134,12 @@ public class MenuTests
 		PlayerPrefs.SetInt("diamonds", 2000);
 		StaticValue.diamonds = 2000;
 		Commands.Tap("StoreButton");
-		Commands.Tap("CatIcon");
-		Commands.Tap("UpgradeButton1");
-		Commands.Tap("upgradeConfirmPopupOkButton");
-		Commands.Tap("FrogIcon");
-		Commands.Tap("UpgradeButton1");
-		Commands.Tap("upgradeConfirmPopupOkButton");
+		foreach (string icon in new[] { "CatIcon", "FrogIcon" })
+		{
+			Commands.Tap(icon);
+			Commands.Tap("UpgradeButton1");
+			Commands.Tap("upgradeConfirmPopupOkButton");
+		}
 		Assert.Equal(0, PlayerPrefs.GetInt("diamonds"));
 		Assert.Equal(4, StaticValue.maxCat);
 		Assert.Equal(4, StaticValue.maxFrog);

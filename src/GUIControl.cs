@@ -188,7 +188,7 @@ public class GUIControl : MonoBehaviour
 		// Runs every frame, so any timeScale set elsewhere lasts only until the next Update. Play
 		// is frozen exactly while one of the popups listed in anyActivePopUp is open, and resumes
 		// as soon as none is.
-		Time.timeScale = (float)((!anyActivePopUp()) ? 1 : 0);
+		Time.timeScale = !anyActivePopUp() ? 1 : 0;
 	}
 
 	public bool anyActivePopUp()
@@ -205,10 +205,10 @@ public class GUIControl : MonoBehaviour
 		confirmMiniGamePopUpText.text = "Are you sure you want\nto proceed??\n\nDoing so will make you loose\nyour previous reward";
 		// The HUDs are scaled to the visible world width. Example: orthographicSize 5 on a
 		// 1080x1920 screen gives height 10 and width 10 / 1920 * 1080 = 5.625.
-		float num = Camera.main.orthographicSize * 2f;
-		float num2 = num / (float)Screen.height * (float)Screen.width;
-		bottomHUD.localScale = new Vector3(num2, num2, 1f);
-		topHUD.localScale = new Vector3(num2, num2, 1f);
+		float cameraHeight = Camera.main.orthographicSize * 2f;
+		float cameraWidth = cameraHeight / Screen.height * Screen.width;
+		bottomHUD.localScale = new Vector3(cameraWidth, cameraWidth, 1f);
+		topHUD.localScale = new Vector3(cameraWidth, cameraWidth, 1f);
 		uam = FindObjectOfType<UnityADManager>();
 		gm = FindObjectOfType<GameManager>();
 		UpdateHUDLife();
@@ -247,8 +247,8 @@ public class GUIControl : MonoBehaviour
 		if (StaticValue.tempDiamonds > StaticValue.diamonds)
 		{
 			StaticValue.diamonds += 2;
-			Transform transform = bottomHUD.FindChild("DiamondTxt");
-			transform.GetComponent<TextMesh>().text = StaticValue.diamonds.ToString();
+			Transform diamondTxt = bottomHUD.FindChild("DiamondTxt");
+			diamondTxt.GetComponent<TextMesh>().text = StaticValue.diamonds.ToString();
 		}
 		// The banner moves to the top while paused. Resume and scene changes put it back at the
 		// bottom.
@@ -411,15 +411,15 @@ public class GUIControl : MonoBehaviour
 		gm.isCat_FrogOnce = true;
 		TopColControl topColControl = FindObjectOfType<TopColControl>();
 		gm.smokeTrail.SetActive(true);
-		float num = topColControl.transform.position.y;
+		float platformY = topColControl.transform.position.y;
 		// The loop body runs once. It adds a single platform with gems one gap above the top
 		// column.
 		for (int i = 0; i < 1; i++)
 		{
-			num += topColControl.gcs.GAP_BTW_PLATFORMS;
-			Vector3 vector = new Vector3(0f, num, 0f);
-			topColControl.gcs.CreateRandomPlatform(vector);
-			topColControl.gcs.RandomGems(vector);
+			platformY += topColControl.gcs.GAP_BTW_PLATFORMS;
+			Vector3 pos = new Vector3(0f, platformY, 0f);
+			topColControl.gcs.CreateRandomPlatform(pos);
+			topColControl.gcs.RandomGems(pos);
 		}
 		gm.bottomColObj.SetActive(true);
 		Debug.Log("Revive button...");
@@ -539,48 +539,48 @@ public class GUIControl : MonoBehaviour
 	{
 		// GameObject.Find returns only active objects. Each name must exist and be active when
 		// this runs, or the following line throws.
-		GameObject gameObject = GameObject.Find("Chair");
-		gameObject.transform.localPosition = new Vector3(1f, -21.61f, -16f);
-		gameObject.GetComponent<moveButton>().enabled = false;
-		GameObject gameObject2 = GameObject.Find("Table_Gramo");
-		gameObject2.transform.localPosition = new Vector3(-11f, -7.65f, -16f);
-		gameObject2.GetComponent<moveButton>().enabled = false;
-		GameObject gameObject3 = GameObject.Find("Cupboard");
-		gameObject3.transform.localPosition = new Vector3(9f, -6f, -15f);
-		gameObject3.GetComponent<moveButton>().enabled = false;
-		GameObject gameObject4 = GameObject.Find("Cat_Poster");
-		gameObject4.transform.localPosition = new Vector3(-10f, 0f, -16f);
-		gameObject4.GetComponent<moveButton>().enabled = false;
-		GameObject gameObject5 = GameObject.Find("Shark_poster");
-		gameObject5.transform.localPosition = new Vector3(1042f, 1f, -14f);
-		gameObject5.GetComponent<moveButton>().enabled = false;
-		GameObject gameObject6 = GameObject.Find("GameOver_Title");
-		gameObject6.transform.localPosition = new Vector3(0f, 0.468f, -1f);
-		gameObject6.GetComponent<moveButton>().enabled = false;
-		GameObject gameObject7 = GameObject.Find("ScoreBox");
-		gameObject7.transform.localPosition = new Vector3(0f, 0.918f, -1f);
-		gameObject7.GetComponent<moveButton>().enabled = false;
-		GameObject gameObject8 = GameObject.Find("DiamondBox");
-		gameObject8.transform.localPosition = new Vector3(-0.01f, 0.81f, -1f);
-		gameObject8.GetComponent<moveButton>().enabled = false;
-		GameObject gameObject9 = GameObject.Find("Hi-ScoreBox");
-		gameObject9.transform.localPosition = new Vector3(0.007f, 0.809f, -1f);
-		gameObject9.GetComponent<moveButton>().enabled = false;
-		GameObject gameObject10 = GameObject.Find("HomeButton");
-		gameObject10.transform.localPosition = new Vector3(-0.75f, -0.071f, 1f);
-		gameObject10.GetComponent<moveButton>().enabled = false;
-		GameObject gameObject11 = GameObject.Find("ButtonBG");
-		gameObject11.transform.localPosition = new Vector3(0.42f, 0.25f, -1f);
-		gameObject11.GetComponent<moveButton>().enabled = false;
-		GameObject gameObject12 = GameObject.Find("RestartButton");
-		gameObject12.transform.localPosition = new Vector3(-10.67f, 4.04f, 0f);
-		gameObject12.GetComponent<moveButton>().enabled = false;
-		GameObject gameObject13 = GameObject.Find("MiniGameButton");
-		gameObject13.transform.localPosition = new Vector3(10.67f, 4.04f, 0f);
-		gameObject13.GetComponent<moveButton>().enabled = false;
-		GameObject gameObject14 = GameObject.Find("ReviveButton");
-		gameObject14.transform.localPosition = new Vector3(0f, -2.85f, -1f);
-		gameObject14.GetComponent<moveButton>().enabled = false;
+		GameObject chairObj = GameObject.Find("Chair");
+		chairObj.transform.localPosition = new Vector3(1f, -21.61f, -16f);
+		chairObj.GetComponent<moveButton>().enabled = false;
+		GameObject gramoObj = GameObject.Find("Table_Gramo");
+		gramoObj.transform.localPosition = new Vector3(-11f, -7.65f, -16f);
+		gramoObj.GetComponent<moveButton>().enabled = false;
+		GameObject cupboardObj = GameObject.Find("Cupboard");
+		cupboardObj.transform.localPosition = new Vector3(9f, -6f, -15f);
+		cupboardObj.GetComponent<moveButton>().enabled = false;
+		GameObject catPosterObj = GameObject.Find("Cat_Poster");
+		catPosterObj.transform.localPosition = new Vector3(-10f, 0f, -16f);
+		catPosterObj.GetComponent<moveButton>().enabled = false;
+		GameObject sharkPosterObj = GameObject.Find("Shark_poster");
+		sharkPosterObj.transform.localPosition = new Vector3(1042f, 1f, -14f);
+		sharkPosterObj.GetComponent<moveButton>().enabled = false;
+		GameObject gameOverTitleObj = GameObject.Find("GameOver_Title");
+		gameOverTitleObj.transform.localPosition = new Vector3(0f, 0.468f, -1f);
+		gameOverTitleObj.GetComponent<moveButton>().enabled = false;
+		GameObject scoreBoxObj = GameObject.Find("ScoreBox");
+		scoreBoxObj.transform.localPosition = new Vector3(0f, 0.918f, -1f);
+		scoreBoxObj.GetComponent<moveButton>().enabled = false;
+		GameObject diamondBoxObj = GameObject.Find("DiamondBox");
+		diamondBoxObj.transform.localPosition = new Vector3(-0.01f, 0.81f, -1f);
+		diamondBoxObj.GetComponent<moveButton>().enabled = false;
+		GameObject hiscoreBoxObj = GameObject.Find("Hi-ScoreBox");
+		hiscoreBoxObj.transform.localPosition = new Vector3(0.007f, 0.809f, -1f);
+		hiscoreBoxObj.GetComponent<moveButton>().enabled = false;
+		GameObject homeButtonObj = GameObject.Find("HomeButton");
+		homeButtonObj.transform.localPosition = new Vector3(-0.75f, -0.071f, 1f);
+		homeButtonObj.GetComponent<moveButton>().enabled = false;
+		GameObject buttonBGObj = GameObject.Find("ButtonBG");
+		buttonBGObj.transform.localPosition = new Vector3(0.42f, 0.25f, -1f);
+		buttonBGObj.GetComponent<moveButton>().enabled = false;
+		GameObject restartButton = GameObject.Find("RestartButton");
+		restartButton.transform.localPosition = new Vector3(-10.67f, 4.04f, 0f);
+		restartButton.GetComponent<moveButton>().enabled = false;
+		GameObject miniGameButton = GameObject.Find("MiniGameButton");
+		miniGameButton.transform.localPosition = new Vector3(10.67f, 4.04f, 0f);
+		miniGameButton.GetComponent<moveButton>().enabled = false;
+		GameObject reviveButtonObj = GameObject.Find("ReviveButton");
+		reviveButtonObj.transform.localPosition = new Vector3(0f, -2.85f, -1f);
+		reviveButtonObj.GetComponent<moveButton>().enabled = false;
 	}
 
 	public void storeBuyDiaPopupCloseButton()
@@ -653,15 +653,15 @@ public class GUIControl : MonoBehaviour
 		// in purchaseDiamondConfirmPopupOkButton, which buys whatever productID was set last.
 		androidInAppControl.productID = 500;
 		PurchaseDiamondConfirmPopup.SetActive(true);
-		Transform transform = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxt");
-		if (transform != null)
+		Transform ticketCntTxt = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxt");
+		if (ticketCntTxt != null)
 		{
-			transform.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
+			ticketCntTxt.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
 		}
-		Transform transform2 = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxtShadow");
-		if (transform2 != null)
+		Transform ticketCntTxtShadow = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxtShadow");
+		if (ticketCntTxtShadow != null)
 		{
-			transform2.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
+			ticketCntTxtShadow.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
 		}
 	}
 
@@ -671,15 +671,15 @@ public class GUIControl : MonoBehaviour
 		StaticValue.getFreeTickets = 3;
 		androidInAppControl.productID = 1000;
 		PurchaseDiamondConfirmPopup.SetActive(true);
-		Transform transform = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxt");
-		if (transform != null)
+		Transform ticketCntTxt = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxt");
+		if (ticketCntTxt != null)
 		{
-			transform.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
+			ticketCntTxt.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
 		}
-		Transform transform2 = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxtShadow");
-		if (transform2 != null)
+		Transform ticketCntTxtShadow = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxtShadow");
+		if (ticketCntTxtShadow != null)
 		{
-			transform2.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
+			ticketCntTxtShadow.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
 		}
 	}
 
@@ -689,15 +689,15 @@ public class GUIControl : MonoBehaviour
 		StaticValue.getFreeTickets = 4;
 		androidInAppControl.productID = 5000;
 		PurchaseDiamondConfirmPopup.SetActive(true);
-		Transform transform = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxt");
-		if (transform != null)
+		Transform ticketCntTxt = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxt");
+		if (ticketCntTxt != null)
 		{
-			transform.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
+			ticketCntTxt.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
 		}
-		Transform transform2 = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxtShadow");
-		if (transform2 != null)
+		Transform ticketCntTxtShadow = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxtShadow");
+		if (ticketCntTxtShadow != null)
 		{
-			transform2.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
+			ticketCntTxtShadow.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
 		}
 	}
 
@@ -707,15 +707,15 @@ public class GUIControl : MonoBehaviour
 		StaticValue.getFreeTickets = 6;
 		androidInAppControl.productID = 10000;
 		PurchaseDiamondConfirmPopup.SetActive(true);
-		Transform transform = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxt");
-		if (transform != null)
+		Transform ticketCntTxt = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxt");
+		if (ticketCntTxt != null)
 		{
-			transform.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
+			ticketCntTxt.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
 		}
-		Transform transform2 = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxtShadow");
-		if (transform2 != null)
+		Transform ticketCntTxtShadow = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxtShadow");
+		if (ticketCntTxtShadow != null)
 		{
-			transform2.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
+			ticketCntTxtShadow.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
 		}
 	}
 
@@ -725,15 +725,15 @@ public class GUIControl : MonoBehaviour
 		StaticValue.getFreeTickets = 8;
 		androidInAppControl.productID = 15000;
 		PurchaseDiamondConfirmPopup.SetActive(true);
-		Transform transform = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxt");
-		if (transform != null)
+		Transform ticketCntTxt = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxt");
+		if (ticketCntTxt != null)
 		{
-			transform.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
+			ticketCntTxt.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
 		}
-		Transform transform2 = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxtShadow");
-		if (transform2 != null)
+		Transform ticketCntTxtShadow = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxtShadow");
+		if (ticketCntTxtShadow != null)
 		{
-			transform2.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
+			ticketCntTxtShadow.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
 		}
 	}
 
@@ -743,15 +743,15 @@ public class GUIControl : MonoBehaviour
 		StaticValue.getFreeTickets = 10;
 		androidInAppControl.productID = 30000;
 		PurchaseDiamondConfirmPopup.SetActive(true);
-		Transform transform = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxt");
-		if (transform != null)
+		Transform ticketCntTxt = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxt");
+		if (ticketCntTxt != null)
 		{
-			transform.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
+			ticketCntTxt.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
 		}
-		Transform transform2 = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxtShadow");
-		if (transform2 != null)
+		Transform ticketCntTxtShadow = PurchaseDiamondConfirmPopup.transform.FindChild("ticketCntTxtShadow");
+		if (ticketCntTxtShadow != null)
 		{
-			transform2.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
+			ticketCntTxtShadow.GetComponent<TextMesh>().text = StaticValue.getFreeTickets.ToString();
 		}
 	}
 

@@ -38,7 +38,6 @@ public class AutoStretchSprite : MonoBehaviour {
  
 		Vector3 tempScale = new Vector3(1, 1, 1);
 		if(keepAspect) {
-			Vector2 temp = new Vector2(width / height , height / width);
 			// Example: a 4x8 sprite on a 17.8x10 view gives ratios 4.45 and 1.25, so x=y=4.45,
 			// uniform scaling.
 			if(worldScreenWidth / width > worldScreenHeight / height){

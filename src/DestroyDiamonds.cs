@@ -12,7 +12,7 @@ public class DestroyDiamonds : MonoBehaviour {
 			gameObject.SetActive(false);
 			StaticValue.diamonds++;
 			PlayerPrefs.SetInt("diamonds",StaticValue.diamonds);
-			GameObject go = Instantiate(gm.diamondParEff,transform.position,Quaternion.identity) as GameObject;
+			Instantiate(gm.diamondParEff,transform.position,Quaternion.identity);
 		}
 	}
 }

@@ -107,7 +107,7 @@ public class GameManager : MonoBehaviour {
 		{
 			Debug.Log("-> " + isFirefliesActiveBool + " <->  <-> " + dontJumpBool + " <-> " + StaticValue.isSlotFireflyWin);
 			LucyControl.distanceToTravelByFireFly = 0;
-			GameObject firefly =  Instantiate(fireFliesPref, new Vector3(0 , 15 , 0), Quaternion.identity) as GameObject;
+			Instantiate(fireFliesPref, new Vector3(0 , 15 , 0), Quaternion.identity);
 			dontJumpBool = true;
 			StaticValue.isSlotFireflyWin = false;
 		}
@@ -280,7 +280,7 @@ public class GameManager : MonoBehaviour {
 		
 			if(enemyNo == 1 || enemyNo == 4 || enemyNo == 11)
 			{
-				GameObject p = PooledObject.Create("JellyEnemy", pos);
+				PooledObject.Create("JellyEnemy", pos);
 				
 				if(PlayerPrefs.GetInt("jellyTutIndex") == 0)
 				{

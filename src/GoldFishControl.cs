@@ -28,7 +28,7 @@ public class GoldFishControl : MonoBehaviour {
 
 			gameObject.GetComponent<PooledObject>().Kill();
 
-			GameObject collactGoldFishEff = Instantiate (gm.goldfishParEff,transform.position,Quaternion.identity) as GameObject;
+			Instantiate (gm.goldfishParEff,transform.position,Quaternion.identity);
         }
 	}
 }

@@ -8,7 +8,7 @@ public class GreenAppleCountdown : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        ((SpriteRenderer)transform.GetComponent<SpriteRenderer>()).sprite = numbers[index];
+        transform.GetComponent<SpriteRenderer>().sprite = numbers[index];
         index--;
         StartCoroutine("CountDown", 1);
     }
@@ -25,10 +25,10 @@ public class GreenAppleCountdown : MonoBehaviour {
         }
         else
         {
-            ((SpriteRenderer)transform.GetComponent<SpriteRenderer>()).sprite = numbers[index];
+            transform.GetComponent<SpriteRenderer>().sprite = numbers[index];
             index--;
-            ((Animator)transform.GetComponent<Animator>()).Rebind();
-            ((Animator)transform.GetComponent<Animator>()).Play("CountDownNumberAnim");
+            transform.GetComponent<Animator>().Rebind();
+            transform.GetComponent<Animator>().Play("CountDownNumberAnim");
             StartCoroutine("CountDown", 1);
         }
     }

@@ -74,7 +74,7 @@ public class HeartFireFlyButton : MonoBehaviour {
 
 						gm.dontJumpBool=true;
 						
-						GameObject fireFlies = Instantiate (gm.fireFliesPref, new Vector3(0f,15f,0f), Quaternion.identity) as GameObject;
+						Instantiate (gm.fireFliesPref, new Vector3(0f,15f,0f), Quaternion.identity);
 
 						Destroy(hit.collider.gameObject);
 					}else{

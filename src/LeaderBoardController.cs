@@ -233,7 +233,6 @@ public class LeaderBoardController : MonoBehaviour {
 		Debug.Log ("-> post on server..."+methodName);
 		
 		dataString  = JsonWriter.Serialize(parameters);
-		var encodedData = Encoding.UTF8.GetBytes(JsonWriter.Serialize(dataString));
 		Debug.Log("Data String: " + dataString.Replace(token, "***")); 
 		
 		WWWForm postData = new WWWForm();
@@ -257,8 +256,6 @@ public class LeaderBoardController : MonoBehaviour {
 			if (response != null) {
 				response(www.text);
 				Debug.Log (www.url+" \nwww.text>> "+www.text);
-				
-				var count = 0;
 				
 				var obj = MiniJSON.Json.Deserialize(www.text) as Dictionary<string, object>;
 				

@@ -209,7 +209,7 @@ public class LucyControl : MonoBehaviour {
 			// Destroy is deferred to the end of the frame, so the boulder's position is still
 			// readable for the blast effect.
 			Destroy(other.collider.gameObject);
-			GameObject blastEffTemp = Instantiate(gm.boulderBlashEffect,other.collider.transform.position,Quaternion.Euler(0,0,0)) as GameObject;
+			Instantiate(gm.boulderBlashEffect,other.collider.transform.position,Quaternion.Euler(0,0,0));
 		}
 
 		if (other.collider.tag == "FrogTongue" ||other.collider.gameObject.name == "laser") {

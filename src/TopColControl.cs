@@ -77,7 +77,7 @@ public class TopColControl : MonoBehaviour{
 			Vector3 pos=other.collider.transform.position;
 
 			// A new gold diamond group spawns 2 units above the group that entered.
-			GameObject goldDiamond = Instantiate(gm.goldDiamondGrp,new Vector3(pos.x,pos.y+2,pos.z),Quaternion.identity )as GameObject;
+			Instantiate(gm.goldDiamondGrp,new Vector3(pos.x,pos.y+2,pos.z),Quaternion.identity );
 		}
     }
 }

@@ -21,7 +21,7 @@ public class fallingLucy : MonoBehaviour
         Debug.Log("OnEnable fallingLucy ");
         EventManager.sendEvent (AnalyticEvent.GAME_PLAY_DURATION,
             "Duration in Minutes",
-            (long)EventManager.toMinute(Time.time-EventManager.gamePlayStartTime),
+            EventManager.toMinute(Time.time-EventManager.gamePlayStartTime),
             string.Empty,string.Empty);
         EventManager.gamePlayStartTime = Time.time;
 		sendScoreRange ();

@@ -29,7 +29,7 @@ public class mainTutTap : MonoBehaviour {
 	            gm.GameTopHUD.SetActive(false);
 	            gm.GameBottonHUD.SetActive(false);
 
-	            GameObject heartFliesObj = Instantiate(gm.heartFliesTut, new Vector3(0f, 0f, -3), Quaternion.identity) as GameObject;
+	            Instantiate(gm.heartFliesTut, new Vector3(0f, 0f, -3), Quaternion.identity);
 				PlayerPrefs.SetInt("heartFliesTutIndex",1);
 			}
 			else

@@ -86,7 +86,7 @@ public class platformControl : MonoBehaviour
 			// The crystal platform goes back to the pool at once, so its clone is left unparented
 			// and is not deactivated along with it.
 			this.gameObject.GetComponent<PooledObject>().Kill();
-			GameObject clone = Instantiate(normalPlatformAnim, this.transform.position, Quaternion.Euler(0,0,0)) as GameObject;
+			Instantiate(normalPlatformAnim, this.transform.position, Quaternion.Euler(0,0,0));
 			lucyObj.GetComponent<LucyControl>().isExtraTapBool = true;
 	}
 	

@@ -45,8 +45,6 @@ public class twitterControl : MonoBehaviour
 	private IEnumerator PostScreenshot() {
 		// ReadPixels must run after the frame is rendered, otherwise the buffer may be incomplete.
 		yield return new WaitForEndOfFrame();
-		int width = Screen.width;
-		int height = Screen.height;
 		// The capture starts at startH and is endH rows tall, so it covers only the sprite's
 		// vertical span at full screen width.
 		Texture2D tex = new Texture2D(Screen.width, endH, TextureFormat.RGB24, false);

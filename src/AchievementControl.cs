@@ -537,11 +537,11 @@ public class AchievementControl : MonoBehaviour
 		heading4.text = "Attain Red Bull Power\n500 Times";
 		// Power-up counts use larger goals of 50, 100, 250 and 500. For example, 120 gives 2.4,
 		// 1.2, 0.48 and 0.24: two tiers are checked, then 48% and 24%.
-		int apple = PlayerPrefs.GetInt ("redbullIndex");
-		float achieve1 = (float)apple / 50;
-		float achieve2 = (float)apple / 100;
-		float achieve3 = (float)apple / 250;
-		float achieve4 = (float)apple / 500;
+		int redbull = PlayerPrefs.GetInt ("redbullIndex");
+		float achieve1 = (float)redbull / 50;
+		float achieve2 = (float)redbull / 100;
+		float achieve3 = (float)redbull / 250;
+		float achieve4 = (float)redbull / 500;
 
 		if(achieve1 >= 1){
 			progressBar1.localScale = new Vector3(1,1,1);
@@ -603,11 +603,11 @@ public class AchievementControl : MonoBehaviour
 		heading3.text = "Attain Super Lucy Power\n250 Times";
 		heading4.text = "Attain Super Lucy Power\n500 Times";
 		// Same 50, 100, 250 and 500 goals as the previous power-up, read from "superlucyIndex".
-		int apple = PlayerPrefs.GetInt ("superlucyIndex");
-		float achieve1 = (float)apple / 50;
-		float achieve2 = (float)apple / 100;
-		float achieve3 = (float)apple / 250;
-		float achieve4 = (float)apple / 500;
+		int superLucy = PlayerPrefs.GetInt ("superlucyIndex");
+		float achieve1 = (float)superLucy / 50;
+		float achieve2 = (float)superLucy / 100;
+		float achieve3 = (float)superLucy / 250;
+		float achieve4 = (float)superLucy / 500;
 
 		if(achieve1 >= 1){
 			progressBar1.localScale = new Vector3(1,1,1);
@@ -669,11 +669,11 @@ public class AchievementControl : MonoBehaviour
 		heading3.text = "Collect Shield 250 Times";
 		heading4.text = "Collect Shield 500 Times";
 		// Read from "shieldIndex", with the same 50, 100, 250 and 500 goals.
-		int apple = PlayerPrefs.GetInt ("shieldIndex");
-		float achieve1 = (float)apple / 50;
-		float achieve2 = (float)apple / 100;
-		float achieve3 = (float)apple / 250;
-		float achieve4 = (float)apple / 500;
+		int shield = PlayerPrefs.GetInt ("shieldIndex");
+		float achieve1 = (float)shield / 50;
+		float achieve2 = (float)shield / 100;
+		float achieve3 = (float)shield / 250;
+		float achieve4 = (float)shield / 500;
 
 		if(achieve1 >= 1){
 			progressBar1.localScale = new Vector3(1,1,1);

@@ -23,7 +23,7 @@ public class BGBottomColControl : MonoBehaviour
 		// Lift this tile above the other two: three tiles of 19.3 each give 3 × 19.3 = 57.9.
 		other.collider.transform.position = new Vector3( other.collider.transform.position.x, other.collider.transform.position.y + 57.9f, other.collider.transform.position.z );
 		
-		bm.BGGameOver.transform.position = new Vector3(bm.BGGameOver.transform.position.x, bm.BGGameOver.transform.position.y + 19.3f, bm.BGGameOver.transform.position.z );
+		bm.BGGameOver.transform.position = new Vector3(bm.BGGameOver.transform.position.x, bm.BGGameOver.transform.position.y + StaticValue.BG_HEIGHT, bm.BGGameOver.transform.position.z );
 		
 		// These ifs are chained, so the tile that ends a level keeps that level's last sprite and
 		// the next tile starts the next level.

@@ -29,16 +29,16 @@ public class FacebookManager : IGetFriendList, ISocialMediaAPI,IPhotoPicker
 		        // A non-object response or a missing "name" or "id" key throws inside this try,
 		        // and then OnUsernameGet is not raised.
 		        var dict = Json.Deserialize(result.Text) as Dictionary<string, object>;
-		        string username_2 = dict["name"] as string;
+		        string userName = dict["name"] as string;
 		        string userid = dict["id"] as string;
 		     StaticValue.userID = userid;
 		        
             
             PlayerPrefs.SetString("id", userid);   
-		        Debug.Log("user name :-> "+username_2);
+		        Debug.Log("user name :-> "+userName);
 		        Debug.Log("user id : "+userid);
-		        StaticValue.lUserName = username_2;
-		        SocialMediaLisitner.OnUsernameGet(username_2);
+		        StaticValue.lUserName = userName;
+		        SocialMediaLisitner.OnUsernameGet(userName);
 		        
 		        // If the scene has no GetHighscore, or its list is not loaded yet, this throws. The
 		        // exception is caught after the name event, so the score is still posted.

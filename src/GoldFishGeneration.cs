@@ -12,7 +12,7 @@ public class GoldFishGeneration : MonoBehaviour {
 
 	private GameObject player;
 
-	private bool flag2;
+	private bool isMovingRight;
 
 	//New variable----
 
@@ -29,7 +29,7 @@ public class GoldFishGeneration : MonoBehaviour {
 
 	public bool once=true;
 
-    private bool flag1 = true;
+    private bool isMovingLeft = true;
 
 	private float goldFishSize=1.75f;
     
@@ -69,7 +69,7 @@ public class GoldFishGeneration : MonoBehaviour {
 
 	private void goldFishGen(){
 
-		if (flag1) {
+		if (isMovingLeft) {
             if (xpos > xMinLimit)
             {
                 xpos -= goldFishSize;
@@ -80,19 +80,19 @@ public class GoldFishGeneration : MonoBehaviour {
                 int rnd = Random.Range(1, 10);
                 if (rnd > 5)
                 {
-                    xpos = 4f;
+                    xpos = xMaxLimit;
                 }
                 else
                 {
                     xpos = xMinLimit;
                 }
-				flag1 = false;
-				flag2 = true;
+				isMovingLeft = false;
+				isMovingRight = true;
             }
 		}
 
 
-		if(flag2){
+		if(isMovingRight){
 			if(xpos < xMaxLimit){
 				xpos += goldFishSize;
 			}else{
@@ -100,13 +100,13 @@ public class GoldFishGeneration : MonoBehaviour {
 				int rnd = Random.Range(1, 10);
 
 				if(rnd > 3){
-					xpos = -4f;
+					xpos = xMinLimit;
 				}else{
 					xpos = xMaxLimit;
 				}
 
-				flag2=false;
-				flag1=true;
+				isMovingRight=false;
+				isMovingLeft=true;
 			}
 		}
 

@@ -192,7 +192,7 @@ public class LucyControl : MonoBehaviour {
 					Invoke("EndShockLucy", 0.8f);
 					}
 			}
-			other.collider.gameObject.gameObject.GetComponent<PooledObject> ().Kill ();
+			other.collider.gameObject.GetComponent<PooledObject> ().Kill ();
 		}
 		if (other.collider.tag == "Boulder") {
 			if(isRedBullActiveBool){

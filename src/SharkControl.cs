@@ -23,7 +23,6 @@ public class SharkControl : MonoBehaviour {
         {
             enabled = false;
             Debug.Log("shark mode is ended...");
-            GameManager gm = FindObjectOfType<GameManager>();
             gm.isSharkActive = false;
             gm.canGenerateBoulderAfterSharkMode = false;
 
@@ -38,13 +37,13 @@ public class SharkControl : MonoBehaviour {
 
             // The game object holding the shark is found by its clone name, and the distance is
             // recorded only when it exists.
-            GameObject GoldFish = GameObject.Find("SharkObjects(Clone)");
-            if (GoldFish != null)
+            GameObject sharkGrp = GameObject.Find("SharkObjects(Clone)");
+            if (sharkGrp != null)
             {
                 gm.sharkCreatedAtDistance = DistanceManager.distanceTraveled();
                 gm.isSharkManagerOnce = true;
                 PlayerPrefs.SetInt("sharkIndex", PlayerPrefs.GetInt("sharkIndex") + 1);
-                Destroy(GoldFish);
+                Destroy(sharkGrp);
             }
         }
 	}

@@ -112,33 +112,33 @@ public class SlotControl : MonoBehaviour {
 	/// once. The reels are still spinning then, and StopSlot reveals the result later.
 	/// </summary>
 	public void SetWin(){
-		bool w1=false,w2=false,w3=false,w4=false,w5=false;
+		bool isFireflyWin=false,isHeartWin=false,isReviveWin=false,isTicketWin=false,isLose=false;
 		MiniGameResult miniGameResult=MiniGameResult.Lose;
 		// Unity's integer Range excludes the upper bound, so this yields 1 to 13. Firefly has 3 of
 		// 13 chances, heart 4 of 13, revive 4 of 13, ticket 1 of 13 and lose 1 of 13.
 		int rndWin=UnityEngine.Random.Range(1,14);
 		if(rndWin==1||rndWin==8||rndWin==10){
 			//Win firefly (300,500,800)
-			w1=true;
+			isFireflyWin=true;
 		}else if(rndWin==2||rndWin==4||rndWin==6||rndWin==13){
 			//Win Heart (1,2,3)
-			w2=true;
+			isHeartWin=true;
 		}else if(rndWin==7||rndWin==9){
 			//Win Revive
-			w3=true;
+			isReviveWin=true;
 		}else if(rndWin==3||rndWin==5){
 			//Win Revive
-			w3=true;
+			isReviveWin=true;
 		}else if(rndWin==11){
 			//Win Ticket
-			w4=true;
+			isTicketWin=true;
 		}else if(rndWin==12||rndWin==14){
 			//Lose
-			w5=true;
+			isLose=true;
 		}
 
 		// The reward branches are an else-if chain, so one draw grants at most one reward.
-		if(w1){
+		if(isFireflyWin){
 			//Win firefly (300,500,800)
 			int rndFirefly=UnityEngine.Random.Range(1,7);
 			if(rndFirefly==1||rndFirefly==3||rndFirefly==5){
@@ -212,7 +212,7 @@ public class SlotControl : MonoBehaviour {
 			}
 			// Set for every firefly outcome, whichever height was drawn.
 			StaticValue.isSlotFireflyWin=true;
-		}else if(w2){
+		}else if(isHeartWin){
 			//Win Heart (1,2,3)
 			int rndHeart=UnityEngine.Random.Range(1,7);
 			if(rndHeart==1||rndHeart==3||rndHeart==5){
@@ -290,7 +290,7 @@ public class SlotControl : MonoBehaviour {
 			GUIControl guic = FindObjectOfType<GUIControl>();
 			Debug.Log("win heart cnt : "+StaticValue.lucyLife +"    "+StaticValue.maxLife);
 			guic.UpdateHUDLife();
-		}else if(w3){
+		}else if(isReviveWin){
 			//Win Revive
 			GameObject rc1=Instantiate(revive, new Vector3(0,0,0),Quaternion.identity) as GameObject;
 			GameObject rc2=Instantiate(revive, new Vector3(0,0,0),Quaternion.identity) as GameObject;
@@ -312,7 +312,7 @@ public class SlotControl : MonoBehaviour {
 			// here.
 			gc.isSlotReviveBool=true;
 			miniGameResult=MiniGameResult.WonRevive;
-		}else if(w4){
+		}else if(isTicketWin){
 			//Win Ticket
 			GameObject t1c1=Instantiate(ticket, new Vector3(0,0,0),Quaternion.identity) as GameObject;
 			GameObject t1c2=Instantiate(ticket, new Vector3(0,0,0),Quaternion.identity) as GameObject;
@@ -338,28 +338,28 @@ public class SlotControl : MonoBehaviour {
 			miniGameResult=MiniGameResult.Won1Ticket;
 		}
 
-		// This is a separate if rather than part of the chain above. Only w5 is true on a losing
-		// draw, so the reels still show three different symbols and nothing is granted.
-		if(w5){
+		// This is a separate if rather than part of the chain above. Only isLose is true on a
+		// losing draw, so the reels still show three different symbols and nothing is granted.
+		if(isLose){
 			//Lose
 
 			int rndLose=UnityEngine.Random.Range(1,7);
 			if(rndLose==1||rndLose==3||rndLose==5){
 				GameObject f300c1=Instantiate(firefly300,new Vector3(0,0,0),Quaternion.identity)as GameObject;
 				GameObject h2c2=Instantiate(heart2,new Vector3(0,0,0),Quaternion.identity)as GameObject;
-				GameObject h500=Instantiate(firefly500,new Vector3(0,0,0),Quaternion.identity)as GameObject;
+				GameObject f500c3=Instantiate(firefly500,new Vector3(0,0,0),Quaternion.identity)as GameObject;
 				f300c1.name="win";
 				h2c2.name="win";
-				h500.name="win";
+				f500c3.name="win";
 				f300c1.transform.parent=winCol1;
 				h2c2.transform.parent=winCol2;
-				h500.transform.parent=winCol3;
+				f500c3.transform.parent=winCol3;
 				f300c1.transform.localPosition=new Vector3(0,0,0);
 				h2c2.transform.localPosition=new Vector3(0,0,0);
-				h500.transform.localPosition=new Vector3(0,0,0);
+				f500c3.transform.localPosition=new Vector3(0,0,0);
 				f300c1.transform.localScale=new Vector3(1,1,1);
 				h2c2.transform.localScale=new Vector3(1,1,1);
-				h500.transform.localScale=new Vector3(1,1,1);
+				f500c3.transform.localScale=new Vector3(1,1,1);
 			}else if(rndLose==2||rndLose==4){
 				GameObject h2c1=Instantiate(heart2,new Vector3(0,0,0),Quaternion.identity)as GameObject;
 				GameObject r=Instantiate(revive,new Vector3(0,0,0),Quaternion.identity)as GameObject;
@@ -378,20 +378,20 @@ public class SlotControl : MonoBehaviour {
 				t.transform.localScale=new Vector3(1,1,1);
 			}else if(rndLose==6){
 				GameObject r=Instantiate(revive,new Vector3(0,0,0),Quaternion.identity)as GameObject;
-				GameObject h1=Instantiate(firefly800,new Vector3(0,0,0),Quaternion.identity)as GameObject;
-				GameObject h2=Instantiate(heart2,new Vector3(0,0,0),Quaternion.identity)as GameObject;
+				GameObject f800c2=Instantiate(firefly800,new Vector3(0,0,0),Quaternion.identity)as GameObject;
+				GameObject h2c3=Instantiate(heart2,new Vector3(0,0,0),Quaternion.identity)as GameObject;
 				r.name="win";
-				h1.name="win";
-				h2.name="win";
+				f800c2.name="win";
+				h2c3.name="win";
 				r.transform.parent=winCol1;
-				h1.transform.parent=winCol2;
-				h2.transform.parent=winCol3;
+				f800c2.transform.parent=winCol2;
+				h2c3.transform.parent=winCol3;
 				r.transform.localPosition=new Vector3(0,0,0);
-				h1.transform.localPosition=new Vector3(0,0,0);
-				h2.transform.localPosition=new Vector3(0,0,0);
+				f800c2.transform.localPosition=new Vector3(0,0,0);
+				h2c3.transform.localPosition=new Vector3(0,0,0);
 				r.transform.localScale=new Vector3(1,1,1);
-				h1.transform.localScale=new Vector3(1,1,1);
-				h2.transform.localScale=new Vector3(1,1,1);
+				f800c2.transform.localScale=new Vector3(1,1,1);
+				h2c3.transform.localScale=new Vector3(1,1,1);
 			}
 			// miniGameResult stays Lose from its initial value.
 			winString="Lose...";

@@ -41,7 +41,7 @@ public class DemoFaceBook : MonoBehaviour {
 
 		friendsInfo = new FriendsInfo ();
 		
-		fbmanager = SocailMediaFactory.instance.GetSocialAPI(SOCIALMEDIA.FACEBOOK);
+		fbmanager = SocialMediaFactory.instance.GetSocialAPI(SOCIALMEDIA.FACEBOOK);
 		fbmanager.init();
         userInfo = new UserDetails();
         leaderBoardData = new LeaderBoardData();
@@ -54,21 +54,21 @@ public class DemoFaceBook : MonoBehaviour {
     /// </summary>
     private void OnEnable()
     {
-		SocialMediaLisitner.DispatchfriendListOK += HandleDispatchfriendListOK;
-		SocialMediaLisitner.OnLogin += HandleLoginOk;
+		SocialMediaListener.DispatchfriendListOK += HandleDispatchfriendListOK;
+		SocialMediaListener.OnLogin += HandleLoginOk;
         MenuControl.DispatchPostData += postToServer;
-		SocialMediaLisitner.DispatchUserName += onGetUserName;
+		SocialMediaListener.DispatchUserName += onGetUserName;
         
     }
     
     private void OnDisable()
     {
 		
-		SocialMediaLisitner.DispatchfriendListOK -= HandleDispatchfriendListOK;
-		SocialMediaLisitner.OnLogin -= HandleLoginOk;
+		SocialMediaListener.DispatchfriendListOK -= HandleDispatchfriendListOK;
+		SocialMediaListener.OnLogin -= HandleLoginOk;
        
         MenuControl.DispatchPostData -= postToServer;
-		SocialMediaLisitner.DispatchUserName -= onGetUserName;
+		SocialMediaListener.DispatchUserName -= onGetUserName;
         
     }
 	private void HandleLoginOk(string result){

@@ -31,8 +31,8 @@ public class EventManager : MonoBehaviour
 		SA_Singleton<AndroidGoogleAnalytics>.instance.StartTracking();
 	}
 
-	public static void setTrackerID(string tackerID) { // Sets the tracker ID used within the app.
-		SA_Singleton<AndroidGoogleAnalytics>.instance.SetTrackerID(tackerID);
+	public static void setTrackerID(string trackerID) { // Sets the tracker ID used within the app.
+		SA_Singleton<AndroidGoogleAnalytics>.instance.SetTrackerID(trackerID);
 	}
 
 	public static void setView(string view) { // Set the title for the analytics screen.

@@ -5,7 +5,7 @@ using Facebook.MiniJSON;
 
 
 /// <summary>
-/// Wraps the Facebook SDK. Every FB.API result is delivered through SocialMediaLisitner events, not
+/// Wraps the Facebook SDK. Every FB.API result is delivered through SocialMediaListener events, not
 /// through return values.
 /// </summary>
 public class FacebookManager : IGetFriendList, ISocialMediaAPI,IPhotoPicker
@@ -38,7 +38,7 @@ public class FacebookManager : IGetFriendList, ISocialMediaAPI,IPhotoPicker
 		        Debug.Log("user name :-> "+userName);
 		        Debug.Log("user id : "+userid);
 		        StaticValue.lUserName = userName;
-		        SocialMediaLisitner.OnUsernameGet(userName);
+		        SocialMediaListener.OnUsernameGet(userName);
 		        
 		        // If the scene has no GetHighscore, or its list is not loaded yet, this throws. The
 		        // exception is caught after the name event, so the score is still posted.
@@ -64,12 +64,12 @@ public class FacebookManager : IGetFriendList, ISocialMediaAPI,IPhotoPicker
 			return null;
 		}
 	  // Returns null before the callback runs. The picture is delivered via
-	  // SocialMediaLisitner.UserPic.
+	  // SocialMediaListener.UserPic.
 	  Texture2D playerPic = null;
 		FB.API("me/picture",HttpMethod.GET,delegate(FBResult result){
 			Debug.Log("the result we got"+result);
 			playerPic = result.Texture;
-			SocialMediaLisitner.UserPic(playerPic);
+			SocialMediaListener.UserPic(playerPic);
 		},(Dictionary<string, string>)null);
 		return playerPic;
 	}
@@ -78,7 +78,7 @@ public class FacebookManager : IGetFriendList, ISocialMediaAPI,IPhotoPicker
     {
         FB.Init(delegate ()
         {
-            SocialMediaLisitner.InitEvent();
+            SocialMediaListener.InitEvent();
             Debug.Log("FB SDK init sucessfully");
 		},delegate (bool isGameshown){
             Debug.Log("Is game showing? " + isGameshown);
@@ -94,10 +94,10 @@ public class FacebookManager : IGetFriendList, ISocialMediaAPI,IPhotoPicker
 			}
 			// GetImage also calls getName, so one login triggers both the name and the picture
 			// events.
-			IPhotoPicker fb_manager = (IPhotoPicker)SocailMediaFactory.instance[SOCIALMEDIA.FACEBOOK];
+			IPhotoPicker fb_manager = (IPhotoPicker)SocialMediaFactory.instance[SOCIALMEDIA.FACEBOOK];
 			userPic = fb_manager.GetImage();
             Debug.Log("Sucessfully login"+result);
-            SocialMediaLisitner.LoginEvent(result.ToString());
+            SocialMediaListener.LoginEvent(result.ToString());
 			
         });
     }
@@ -109,7 +109,7 @@ public class FacebookManager : IGetFriendList, ISocialMediaAPI,IPhotoPicker
 		FB.API ("me/feed", HttpMethod.POST, delegate(FBResult result) {
 			// Only a result without an error raises the success event. Failures raise nothing.
 			if(result.Error == null){
-                SocialMediaLisitner.MessaegePostSucess();
+                SocialMediaListener.MessagePostSuccess();
 			}
 		}, inputMsg);
     }
@@ -122,7 +122,7 @@ public class FacebookManager : IGetFriendList, ISocialMediaAPI,IPhotoPicker
 		string friendsData = null;
         FB.API("me/friends",HttpMethod.GET,delegate(FBResult result){
 			friendsData = result.Text;
-            SocialMediaLisitner.getFriendList(friendsData);
+            SocialMediaListener.getFriendList(friendsData);
         });
     }
 	

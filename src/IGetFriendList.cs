@@ -1,5 +1,5 @@
 /// <summary>
-/// A social network that can list the user's friends; the list arrives through SocialMediaLisitner.
+/// A social network that can list the user's friends; the list arrives through SocialMediaListener.
 /// </summary>
 public interface IGetFriendList
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A social network that can fetch the user's picture; it arrives through SocialMediaLisitner.UserPic.
+/// A social network that can fetch the user's picture; it arrives through SocialMediaListener.UserPic.
 /// </summary>
 public interface IPhotoPicker
 {

@@ -102,19 +102,19 @@ public class LeaderBoardController : MonoBehaviour {
 			
 			Debug.Log("GetLeaderBoardData friend data..." + (objData.friendsList != null ? objData.friendsList.Length : 0));
 			
-			PostToServer(subUrl, objData, new DispatchSuccessScorePost(OnSuceessFBLeaderBoard), 
+			PostToServer(subUrl, objData, new DispatchSuccessScorePost(OnSuccessFBLeaderBoard), 
 				new DispatchErrorOnScorePost(OnFailureFBLeaderBoard));
 		} else {
 			Debug.Log("GetLeaderBoardData global data...");
 			subUrl = "globalleaderboard.jsp";
 			
-			PostToServer(subUrl, objData, new DispatchSuccessScorePost(OnSuceess), 
+			PostToServer(subUrl, objData, new DispatchSuccessScorePost(OnSuccess), 
 			    new DispatchErrorOnScorePost(OnFailure));
 		}
 			
 	}
 	
-	private void OnSuceess ( string message ) {
+	private void OnSuccess ( string message ) {
 		try {
 			LeaderDataResponseEntity	localLeaderBoardData = new LeaderDataResponseEntity();	
 			localLeaderBoardData.Populate(message);
@@ -152,7 +152,7 @@ public class LeaderBoardController : MonoBehaviour {
 		}
 	}
 
-	private void OnSuceessFBLeaderBoard ( string message ) {
+	private void OnSuccessFBLeaderBoard ( string message ) {
 		Debug.Log(message);
 		StaticValue.testData += message;
 		try {
@@ -207,11 +207,11 @@ public class LeaderBoardController : MonoBehaviour {
 		};
 		
 		Debug.Log ("postscore.jsp >> "+objData);
-		PostToServer ("postscore.jsp", objData, new DispatchSuccessScorePost(OnSucessScorePost), new DispatchErrorOnScorePost(OnErrorScorePost));
+		PostToServer ("postscore.jsp", objData, new DispatchSuccessScorePost(OnSuccessScorePost), new DispatchErrorOnScorePost(OnErrorScorePost));
 		
 	}
 	
-	private void OnSucessScorePost (string message) {
+	private void OnSuccessScorePost (string message) {
 		Debug.Log(message);
 		if (DispatchScorePost != null) {
 			DispatchScorePost(true);

@@ -188,7 +188,7 @@ public class LucyControl : MonoBehaviour {
 					onCollisionDeactivateNormalLucy();
 					shockLucy.SetActive(true);
 					shockLucy.audio.Play();
-					LoosingLife();
+					LosingLife();
 					Invoke("EndShockLucy", 0.8f);
 					}
 			}
@@ -204,7 +204,7 @@ public class LucyControl : MonoBehaviour {
 				// With no protection active this still runs the shield-removal coroutine; it finds
 				// no shield child and leaves the flag alone.
 				StartCoroutine(ShieldPowerupRemove());
-				LoosingLife();
+				LosingLife();
 			}
 			// Destroy is deferred to the end of the frame, so the boulder's position is still
 			// readable for the blast effect.
@@ -219,7 +219,7 @@ public class LucyControl : MonoBehaviour {
 				onCollisionDeactivateNormalLucy();
 				shockLucy.SetActive(true);
 				shockLucy.audio.Play();
-				LoosingLife();
+				LosingLife();
 				Invoke("EndShockLucy",0.8f);
 			}else if(isShieldActiveBool){
 				StartCoroutine(ShieldPowerupRemove());
@@ -378,7 +378,7 @@ public class LucyControl : MonoBehaviour {
 	/// A hit at zero lives ends the game instead of decrementing, so one more hit than the stored
 	/// count is allowed.
 	/// </summary>
-	void LoosingLife(){
+	void LosingLife(){
 		if (StaticValue.lucyLife > 0) {
 			StaticValue.lucyLife--;
 			GUIControl guiC = FindObjectOfType(typeof(GUIControl)) as GUIControl;

@@ -6,13 +6,13 @@ public class PushNotification : MonoBehaviour {
 
 	void Awake() { // Handles push notifications
 		SA_Singleton<GoogleCloudMessageService>.instance.addEventListener("cloud_message_service_registration_failed", OnRegFailed);
-		SA_Singleton<GoogleCloudMessageService>.instance.addEventListener("cloud_message_service_registration_recived", OnRegstred);
+		SA_Singleton<GoogleCloudMessageService>.instance.addEventListener("cloud_message_service_registration_recived", OnRegistered);
 		SA_Singleton<GoogleCloudMessageService>.instance.addEventListener("cloud_message_loaded",OnMessageLoaded);
 	}
 
 	void OnDestroy() {
 		SA_Singleton<GoogleCloudMessageService>.instance.removeEventListener("cloud_message_service_registration_failed", OnRegFailed);
-		SA_Singleton<GoogleCloudMessageService>.instance.removeEventListener("cloud_message_service_registration_recived", OnRegstred);
+		SA_Singleton<GoogleCloudMessageService>.instance.removeEventListener("cloud_message_service_registration_recived", OnRegistered);
 		SA_Singleton<GoogleCloudMessageService>.instance.removeEventListener("cloud_message_loaded",OnMessageLoaded);
 	}
 	
@@ -39,7 +39,7 @@ public class PushNotification : MonoBehaviour {
 	void OnNotificationIdLoaded(int notificationid) {
 	}
 
-	void OnRegstred() { // On registering save the client token to the player prefs and pass it to the game server.
+	void OnRegistered() { // On registering save the client token to the player prefs and pass it to the game server.
 		// Saved before the server call, so later launches skip device registration whatever that
 		// call does.
 		PlayerPrefs.SetString (clientTokenKey, SA_Singleton<GoogleCloudMessageService>.instance.registrationId);

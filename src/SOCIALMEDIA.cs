@@ -1,4 +1,4 @@
 /// <summary>
-/// The social networks SocailMediaFactory can hand out an API for.
+/// The social networks SocialMediaFactory can hand out an API for.
 /// </summary>
 public enum SOCIALMEDIA { FACEBOOK, TWITTER }

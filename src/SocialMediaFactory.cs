@@ -1,23 +1,23 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class SocailMediaFactory
+public class SocialMediaFactory
 {
 	/// <summary>
 	/// Caches one API object per media value, shared by every caller.
 	/// </summary>
 	private static Dictionary<SOCIALMEDIA, ISocialMediaAPI> SocialMedia = new Dictionary<SOCIALMEDIA, ISocialMediaAPI>();
 	//singleton factory
-	private static SocailMediaFactory _instance;
+	private static SocialMediaFactory _instance;
 	
-	private SocailMediaFactory(){}
+	private SocialMediaFactory(){}
 	
-	static SocailMediaFactory()
+	static SocialMediaFactory()
 	{
-		_instance = new SocailMediaFactory();
+		_instance = new SocialMediaFactory();
 	}
 	
-	public static SocailMediaFactory instance
+	public static SocialMediaFactory instance
 	{
 		get{
 			return _instance;

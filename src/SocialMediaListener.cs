@@ -3,7 +3,7 @@ using JsonFx.Json;
 using System;
 using System.Xml.Serialization;
 
-public class SocialMediaLisitner{
+public class SocialMediaListener{
 
 	public delegate void Sdkinit();
 	public delegate void SdkLogin(string result);
@@ -12,7 +12,7 @@ public class SocialMediaLisitner{
 	public static event SdkLogin OnLogin;
 
 	public static event Action<string> DispatchfriendListOK;
-	public static event Action DispatchSucessMessagePost;
+	public static event Action DispatchSuccessMessagePost;
 	public static event Action<string> DispatchUserName;
 	
 
@@ -48,10 +48,10 @@ public class SocialMediaLisitner{
 		if(DispatchfriendListOK!=null)
 						DispatchfriendListOK(friendsInfo);
 	}
-	public static void MessaegePostSucess (){
+	public static void MessagePostSuccess (){
 
-		if(DispatchSucessMessagePost!=null)
-						DispatchSucessMessagePost();
+		if(DispatchSuccessMessagePost!=null)
+						DispatchSuccessMessagePost();
 
 		}
 	public static void OnUsernameGet (string name){

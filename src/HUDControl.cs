@@ -19,8 +19,8 @@ public class HUDControl : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		float camHight = Camera.main.orthographicSize * 2;
-		float camWidth = camHight / Screen.height * Screen.width;
+		float camHeight = Camera.main.orthographicSize * 2;
+		float camWidth = camHeight / Screen.height * Screen.width;
 
 		bottomHUD.localScale=new Vector3(camWidth,camWidth,1);
 		topHUD.localScale=new Vector3(camWidth,camWidth,1);
